@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Instance-based money holder; its CurrentMoney is separate from the static Currency.CurrentMoney.
+/// </summary>
+public class CurrencyManager : ALRORIOSingleton<CurrencyManager>
+{
+
+    public bool Debugs;
+
+    public int CurrentMoney;
+
+    public void Start()
+    {
+    }
+
+    public void AddMoney(int Amount)
+    {
+        CurrentMoney += Amount;
+        // This saves the static Currency.CurrentMoney, not the field that was just changed.
+        PlayerPrefs.SetInt("MoneyAvailable", Currency.CurrentMoney);
+    }
+
+
+    public void LoseMoney(int Amount)
+    {
+        if (CurrentMoney >= Amount)
+        {
+            CurrentMoney -= Amount;
+        }
+        else
+        {
+            if (Debugs)
+            {
+                Debug.Log("Don't have enough money tio make this purchase");
+            }
+        }
+    }
+
+}

@@ -1,0 +1,51 @@
+using System;
+using Newtonsoft.Json;
+
+/// <summary>
+/// JSON implementation of ISerializer using Newtonsoft.Json with indented output.
+/// </summary>
+public class JsonSerializerWrapper : ISerializer
+{
+	public T DeserializeFromString<T>(string objectData)
+	{
+		return (T) DeserializeFromString(objectData, typeof(T));
+	}
+	
+	public object DeserializeFromString(string objectData, Type type)
+	{
+		return JsonConvert.DeserializeObject(objectData, type);
+	}
+	
+	public string SerializeToString<T>(T objectToSerialize)
+	{
+		return SerializeToString(objectToSerialize as object);
+	}
+	
+	public string SerializeToString(object objectToSerialize, Type type)
+	{
+		return SerializeToString(objectToSerialize);
+	}
+	
+	public string SerializeToString(object objectToSerialize)
+	{
+		return JsonConvert.SerializeObject(objectToSerialize, Formatting.Indented);
+	}
+	
+	/// <summary>
+	/// Deep copy by serialising to JSON and back; only members Newtonsoft.Json serialises are kept.
+	/// </summary>
+	public object DeepCopy(object objectToCopy, Type type)
+	{
+		return DeserializeFromString(SerializeToString(objectToCopy), type);
+	}
+	
+	public T DeepCopy<T>(T objectToCopy)
+	{
+		return (T) DeepCopy(objectToCopy, typeof(T));
+	}
+	
+	public string Ext
+	{
+		get { return ".json"; }
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class P_PaintScreen : GuiALRORIO<P_PaintScreen>
+{
+
+}

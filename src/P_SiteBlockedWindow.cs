@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class P_SiteBlockedWindow : GuiALRORIO<P_SiteBlockedWindow>
+{
+}

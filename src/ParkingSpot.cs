@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ParkingSpot : MonoBehaviour
+{
+	
+	public void OnTriggerEnter (Collider hit)
+	{	
+			// Enter and stay both exist; the level's EndOfLevelType picks which one completes the
+			// objective.
+			if (hit.GetComponent<Collider> ().tag == "Player"&& LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelManager.LevelSettings.ParkingType.TriggerEnter) {
+				ALRORIOSingleton<ParkingManager>.I.SetObjective ();
+				
+		}	}
+	
+	public void OnTriggerStay (Collider hit)
+	{
+			if (hit.GetComponent<Collider> ().tag == "Player" && LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelManager.LevelSettings.ParkingType.TriggerStay) {
+				ALRORIOSingleton<ParkingManager>.I.SetObjective ();
+		}	
+
+	}
+	
+	public void Start ()
+	{
+			this.gameObject.SetActive (true);
+	}
+}

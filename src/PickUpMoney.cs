@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class PickUpMoney : MonoBehaviour, ICollectable 
+{
+
+    public int PickUpValue;
+    public AudioClip PickUpSound;
+    public GameObject PickUpLabel;
+
+    public void PickUp()
+    {
+        if (PickUpSound != null)
+        {
+            PlayPickUpSound();
+        }
+		// PickUp here is this object's own transform, so the += below lifts the coin itself by 2
+		// before the label spawns there.
+		GameObject Particle = PickUpLabel;
+		Transform PickUp = transform;
+		PickUp.position += new Vector3(0, 2, 0);
+		GameObject go = (GameObject)Instantiate(Particle, PickUp.position, Quaternion.identity);
+
+
+		go.transform.rotation = PlayerController.I.transform.rotation;
+		// The money is shown on both the HUD label and the level-select label.
+		Currency.AddMoney(PickUpValue, ALRORIOSingleton<P_HUD>.I.MoneyLabel, P_LevelSelection.I.MoneyLabel);
+		DisableObject();
+        // Moves the coin back to the origin after the +2 lift so it does not creep upward when
+        // reused.
+        transform.position = Vector3.zero;
+		GetComponent<KGFMapIcon>().SetVisibility(false);
+    }
+
+
+    public void DisableObject()
+    {
+        GetComponent<KGFMapIcon>().SetVisibility(false);
+        gameObject.SetActive(false);
+    }
+
+    public void EnableObject()
+    {
+        GetComponent<KGFMapIcon>().SetVisibility(true);
+        gameObject.SetActive(true);
+    }
+
+
+
+    public void PlayPickUpSound()
+    {
+        AudioSource.PlayClipAtPoint(PickUpSound, transform.position);
+    }
+
+
+
+}

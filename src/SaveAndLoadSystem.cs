@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Thin wrapper over PlayerPrefs. Booleans are stored as the ints 1 and 0.
+/// </summary>
+public static class SaveAndLoadSystem 
+{
+   
+
+
+	public static void SaveMoney( int currentMoney)
+    {
+		PlayerPrefs.SetInt("MoneyAvailable", currentMoney);
+	}
+
+	public static int LoadMoney()
+    {
+		// Returns 0 when no money has been saved yet.
+		int currentMoney = PlayerPrefs.GetInt("MoneyAvailable");
+		return currentMoney;
+	}
+
+	public static void SaveUnlockedVehicles(string vehicleName, bool vehicleUnlocked)
+    {
+		PlayerPrefs.SetInt(vehicleName, vehicleUnlocked? 1 : 0);
+	}
+
+	public static bool LoadUnlockedVehicles(string vehicleName)
+    {
+		bool vehicle = PlayerPrefs.GetInt(vehicleName) == 1?  true : false;
+		return vehicle;
+	}
+
+	/// <summary>
+	/// Speed, brakes, handling and unlocked state all use the bare vehicle name as the key, so each
+	/// write replaces the others.
+	/// </summary>
+	public static void SaveVehicleSpeed(string vehicleName, int speed)
+    {
+		PlayerPrefs.SetInt(vehicleName, speed);
+	}
+
+	public static void SaveVehicleBrakes(string vehicleName, int brakes)
+    {
+		PlayerPrefs.SetInt(vehicleName,brakes);
+	}
+
+	public static void SaveVehicleHandling(string vehicleName, int handling)
+    {
+		PlayerPrefs.SetInt(vehicleName,handling);
+	}
+
+    public static void DeleteAll()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+
+    public static void SetBool(string name, bool booleanValue)
+    {
+        PlayerPrefs.SetInt(name, booleanValue? 1 : 0);
+    }
+
+    public static bool GetBool(string name)
+    {
+        // Reads a missing key as false.
+        return PlayerPrefs.GetInt(name) == 1? true : false;
+    }
+  
+
+    /// <summary>
+    /// Gives defaultValue only when the key is missing, which the overload above cannot tell apart
+    /// from false.
+    /// </summary>
+    public static bool GetBool(string name, bool defaultValue){
+        if(PlayerPrefs.HasKey(name)){
+            return GetBool(name);
+        }
+        return defaultValue;
+    }
+}
