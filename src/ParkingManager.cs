@@ -65,12 +65,12 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
     }
 
     /// <summary>
-    /// Shows the end spot only in Level mode and only once no objective pickups remain, so it is
+    /// Shows the end spot only in Parking mode and only once no objective pickups remain, so it is
     /// hidden while any are left.
     /// </summary>
     public void ToggleParkingSpot()
     {
-        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Level
+        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Parking
             && ParkingSpot)
         {
             if (PlayerController.I.GetComponent<ObjectivePickUp>().NumberOfPickUps <= 0)
@@ -92,7 +92,7 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
 
     public void ToggleParkingSpot(bool value)
     {
-        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Level
+        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Parking
             && ParkingSpot)
         {
 

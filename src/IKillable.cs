@@ -1,0 +1,6 @@
+/// <summary>
+/// Something that can be killed. Nothing calls through this interface.
+/// </summary>
+public interface IKillable
+{
+}

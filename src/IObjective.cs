@@ -1,0 +1,6 @@
+/// <summary>
+/// A level objective. Nothing calls through this interface.
+/// </summary>
+public interface IObjective
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A vehicle whose brakes can be upgraded. Nothing calls through this interface.
+/// </summary>
+public interface IUpgradeBrakes
+{
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class P_Store : GuiALRORIO<P_Store>
+{
+}
