@@ -17,8 +17,7 @@ public class CurrencyManager : ALRORIOSingleton<CurrencyManager>
     public void AddMoney(int Amount)
     {
         CurrentMoney += Amount;
-        // This saves the static Currency.CurrentMoney, not the field that was just changed.
-        PlayerPrefs.SetInt("MoneyAvailable", Currency.CurrentMoney);
+        PlayerPrefs.SetInt("MoneyAvailable", CurrentMoney);
     }
 
 

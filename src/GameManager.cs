@@ -76,9 +76,9 @@ public class GameManager : ALRORIOSingleton<GameManager>
         P_LevelSelection.I.UpdateLevelGui();
         PanelTween.ShowGuis(P_SuccessScreen.PT);
         Timer.I.canCount = false;
-        // Finishing the level whose number equals the level count completes the game; the success
+        // CurrentActiveLevel counts from 0, so finishing the last level completes the game; the success
         // panel was already shown above.
-        if (P_LevelSelection.I.CurrentActiveLevel == LevelManager.I.Levels.Length)
+        if (P_LevelSelection.I.CurrentActiveLevel == LevelManager.I.Levels.Length - 1)
         {
             GameCompleted();
         }
@@ -105,5 +105,6 @@ public class GameManager : ALRORIOSingleton<GameManager>
     {
         JalbeRex.I.GameComplete();
         P_HUD.I.ToggleMiniMap(false);
+        PanelTween.ShowGuis(P_GameCompletedScreen.PT);
     }
 }

@@ -19,7 +19,7 @@ public class GameProtection : ALRORIOSingleton<GameProtection>
 
 	public void Start()
     {
-        
+        DownloadBlackList();
     }
 	#endregion init
 

@@ -22,6 +22,8 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 		//Use this if you dont want to enter info in a script
 		public void ObjectiveSetup ()
 		{
+				// Starts from an empty list, since setup runs again at every level start.
+				ClearAllPickups ();
 				SetObjective ();
 				CountPickups ();
 				ResetPickUp ();

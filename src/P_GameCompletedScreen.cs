@@ -6,7 +6,7 @@ public class P_GameCompletedScreen : GuiALRORIO<P_GameCompletedScreen>
 	public void VehicleSelection ()
 	{
 
-			Application.LoadLevel ("VehicleSelection");
+			Application.LoadLevel ("VehicleSelection-Lorridor");
 	}
 
 	public void MainMenu ()

@@ -32,22 +32,22 @@ public static class SaveAndLoadSystem
 	}
 
 	/// <summary>
-	/// Speed, brakes, handling and unlocked state all use the bare vehicle name as the key, so each
-	/// write replaces the others.
+	/// Stats are saved under the vehicle name plus "speed", "brakes" or "handling", the keys
+	/// VehicleSelection reads; the bare name holds the unlocked state.
 	/// </summary>
 	public static void SaveVehicleSpeed(string vehicleName, int speed)
     {
-		PlayerPrefs.SetInt(vehicleName, speed);
+		PlayerPrefs.SetInt(vehicleName + "speed", speed);
 	}
 
 	public static void SaveVehicleBrakes(string vehicleName, int brakes)
     {
-		PlayerPrefs.SetInt(vehicleName,brakes);
+		PlayerPrefs.SetInt(vehicleName + "brakes",brakes);
 	}
 
 	public static void SaveVehicleHandling(string vehicleName, int handling)
     {
-		PlayerPrefs.SetInt(vehicleName,handling);
+		PlayerPrefs.SetInt(vehicleName + "handling",handling);
 	}
 
     public static void DeleteAll()

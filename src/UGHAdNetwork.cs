@@ -13,7 +13,7 @@ public class UGHAdNetwork : ALRORIOSingleton<UGHAdNetwork>
 {
 	#region constants
 
-	private const string URL = 
+	public string URL = 
 		"http://arcade-portal.example/admins/gameadverts/UGHAdNetwork/UGHAdNetwork%20-%20Global%20Settings.json";
 
 	public const string ADMOB = "ADMOB";
@@ -35,6 +35,26 @@ public class UGHAdNetwork : ALRORIOSingleton<UGHAdNetwork>
 	private JsonWwwDownloader _jsonWwwDownloader = new JsonWwwDownloader();
 
 	#endregion
+
+	/// <summary>
+	/// Loads the settings; when they enable ads, Ads is the network DecideAdNetwork picks, or stays
+	/// null for a network the game has no class for.
+	/// </summary>
+	public void Start()
+	{
+		Initialize(() =>
+		{
+			if (!_settings.AdsEnabled)
+				return;
+			UGHAdNetworkSettings.AdNetworkPriority pick = DecideAdNetwork();
+			if (pick != null && pick.Network == ADMOB)
+				Ads = new AdmobAdNetwork();
+			else if (pick != null && pick.Network == APPLOVIN)
+				Ads = new AppLovinAdNetwork();
+			if (Ads != null)
+				Ads.Initialize();
+		}, null);
+	}
 
 	public void Initialize(Action loadComplete, Action<Exception> loadFailed)
 	{

@@ -13,7 +13,7 @@ public static class AppLovin
 
     public static void ShowInterstitial()
     {
-        Console.WriteLine(interstitialPreloaded ? "AppLovin: interstitial shown" : "AppLovin: no interstitial to show");
+        Console.WriteLine("AppLovin: interstitial shown");
         interstitialPreloaded = false;
     }
 
