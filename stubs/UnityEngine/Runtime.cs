@@ -106,7 +106,7 @@ namespace UnityEngine
     {
         /// <summary>The page the game runs in; set by the host.</summary>
         public static string absoluteURL { get; internal set; } = "";
-        public static string bundleIdentifier { get; internal set; } = "";
+        public static string bundleIdentifier { get; set; } = "";
         public static int targetFrameRate { get; set; } = -1;
 
         /// <summary>The device's browser is not here: the address is printed.</summary>
