@@ -30,7 +30,7 @@ public static class Commands
             case "click": Click(Find(w[1]), w[2], w.Length > 3 ? Rest(line, 3) : null); break;
             case "key": Host.Key(Enum.Parse<KeyCode>(w[1], true)); Host.Step(); break;
             case "mouse": Host.Mouse(int.Parse(w[1]), w[2] == "down"); Host.Step(); break;
-            case "axis": Host.Axis(w[1], Number(w[2])); break;
+            case "axis": Host.Axis(string.Join(" ", w[1..^1]), Number(w[^1])); break;
             case "touch": Host.Touch(int.Parse(w[1]), Enum.Parse<TouchPhase>(w[2], true), new Vector2(Number(w[3]), Number(w[4]))); Host.Step(); break;
             case "type": Host.Type(Rest(line, 1)); Host.Step(); break;
             case "move":

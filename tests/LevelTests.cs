@@ -1,0 +1,187 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    static UIButton Button(int level) => Play.On<UIButton>("Level" + level);
+
+    [Fact]
+    public void Job08_AButtonPerLevel_LevelOneOpen_OthersBySaves_BestScoresShown_UnlockAll_DeleteAll()
+    {
+        Play.ToSetUp();
+        Assert.Equal(Enumerable.Range(1, 6).Select(i => i.ToString()), P_LevelSelection.I.Levels.Select(b => b.GetComponentInChildren<UILabel>().text));
+        Assert.True(Button(0).isEnabled);
+        Assert.False(Button(3).isEnabled);
+
+        PlayerPrefs.SetInt("Level3", 1);
+        PlayerPrefs.SetInt("ScoreForLevel 3", 1234);
+        Play.Run("click Failure P_FailureScreen.VehicleSelection", "wait 0.1", "click VehiclePanel P_VehicleSelection.StartGame", "wait 0.1");
+        Assert.True(Button(3).isEnabled);
+        Assert.Equal("1234", Play.On<UILabel>("Level3/Score").text);
+        Assert.True(Play.On<UILabel>("Level3/HighScore").enabled);
+        Assert.False(Button(4).isEnabled);
+
+        Play.Run("click LevelSelection P_LevelSelection.UnlockAndSaveAllLevels");
+        Assert.All(P_LevelSelection.I.Levels, b => Assert.True(b.GetComponent<UIButton>().isEnabled));
+        Assert.Equal("1", Play.Run("prefs Level5").Trim());
+        Play.Run("click LevelSelection P_LevelSelection.DeleteAllData");
+        Assert.All(P_LevelSelection.I.Levels, b => Assert.False(b.GetComponent<UIButton>().isEnabled));
+        Assert.Equal("(none)", Play.Run("prefs MoneyAvailable").Trim());
+    }
+
+    [Fact]
+    public void Job09_StartingALevel_ShutterHudScoreStatsObjectiveMessageInputTimer()
+    {
+        Play.ToSetUp();
+        var body = Host.Find("Jeep(Clone)/Body");
+        body.GetComponent<Fuel>().RemainingFuel = 10;
+        body.GetComponent<VehicleParent>().m_StopVehicle = true;
+        Play.Run("click Level1 LevelButton.LoadLevel", "wait 1");
+        Assert.InRange(Play.On<TweenPosition>("Shutter").transform.localPosition.y, 0, 30);
+        Assert.Equal(0, Play.Alpha("UIRoot/HUD"));
+        Assert.Contains("Level Started", Play.Run("wait 1.2"));
+        Play.Run("wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/HUD"));
+        Assert.Equal(0, Play.Alpha("UIRoot/LevelSelection"));
+        Assert.InRange(ScoreManager.I.StartingScore, 49800, 50000);
+        Assert.InRange(body.GetComponent<Fuel>().RemainingFuel, 99, 100);
+        Assert.Equal(100, body.GetComponent<PlayerHealth>().CurrentHealth);
+        Assert.Equal(2, body.GetComponent<ObjectivePickUp>().NumberOfPickUps);
+        Assert.False(Play.On<BoxCollider>("EndOfLevel").enabled);
+        Assert.False(Play.On<KGFMapIcon>("EndOfLevel").IsVisible);
+        Assert.False(body.GetComponent<VehicleParent>().m_StopVehicle);
+        Assert.True(Host.Find("MiniMapCamera").activeSelf);
+        var message = Play.On<UILabel>("HUD/ParkingMessage");
+        Assert.Equal("Reach the bay before the time runs out", message.text);
+        Assert.True(message.enabled);
+        Assert.True(Play.On<UILabel>("HUD/TimerLabel").enabled);
+        Assert.True(Timer.I.canCount);
+        Play.Run("wait 3.1");
+        Assert.False(message.enabled);
+
+        Play.Run("click HUD P_HUD.HudMenu", "click Menu P_Menu.LevelSelection", "click Level0 LevelButton.LoadLevel", "wait 2.2");
+        Assert.False(Play.On<UILabel>("HUD/TimerLabel").enabled);
+    }
+
+    [Fact]
+    public void Job10_TheChosenVehicleSpawnsAtTheStart_CameraInputAndMapFollow_KeyISpawnsAgain()
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("ChosenVehicle", 1);
+        Host.LoadScene("SetUp");
+        Host.Step(2);
+        var sedan = Host.Find("Sedan(Clone)");
+        Assert.Equal("PlayerParent", sedan.tag);
+        Assert.Equal(Host.Find("LevelStart").transform.position, sedan.transform.position);
+        Assert.Same(sedan.transform, Play.On<UnityStandardAssets.Utility.SmoothFollow>("MainCamera").target);
+        Assert.Same(Play.On<MobileInputGet>("MobileInput"), Play.On<MobileInputManager>("VehicleController").cc);
+        Assert.Same(sedan, Play.On<KGFMapSystem>("Map").Target);
+        Assert.Same(Host.Find("Sedan(Clone)/Body").transform, PlayerController.I.transform);
+
+        Play.Run("key I");
+        var second = Play.On<VehicleController>("VehicleController").Player;
+        Assert.NotSame(sedan, second);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("PlayerParent").Length);
+        Assert.Same(second, Play.On<KGFMapSystem>("Map").Target);
+    }
+
+    [Fact]
+    public void Job11_AParkingLevelEndsWhenTheCarStaysLinedUpInTheSpot_ATriggerEnterLevelOnEntry()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(0);
+        Play.CollectObjectives();
+        Assert.True(Play.On<BoxCollider>("EndOfLevel").enabled);
+        Play.Run("move Jeep(Clone) 0 0 41 180", "enter EndOfLevel Jeep(Clone)/Body");
+        Assert.False(ParkingManager.I.IsParked);
+        Assert.Contains("We PArked so set the score", Play.Run("stay EndOfLevel Jeep(Clone)/Body"));
+        Play.Run("wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/Success"));
+
+        Play.Run("click Success P_SuccessScreen.Continue");
+        Play.StartLevel(1);
+        Play.Run("move Jeep(Clone) 5 0 35 90", "stay EndOfLevel Jeep(Clone)/Body");
+        Assert.False(ParkingManager.I.IsParked);
+        Play.Run("enter EndOfLevel Jeep(Clone)/Body");
+        Assert.True(ParkingManager.I.IsParked);
+    }
+
+    [Fact]
+    public void Parking_NormalNeedsDistanceAngleAndSpeed_ReverseAcceptsAnyAngleAboveFive()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(0);
+        Play.CollectObjectives();
+        var parking = ParkingManager.I;
+        foreach (var miss in new[] { "move Jeep(Clone) 0 0 37", "move Jeep(Clone) 0 0 40 10", "move Jeep(Clone) 0 0 40 174" })
+        {
+            Play.Run(miss, "stay EndOfLevel Jeep(Clone)/Body");
+            Assert.False(parking.IsParked, miss);
+        }
+        Play.Run("move Jeep(Clone) 0 0 40 3", "velocity Jeep(Clone)/Body 0 0 2", "stay EndOfLevel Jeep(Clone)/Body");
+        Assert.False(parking.IsParked);
+        Play.Run("velocity Jeep(Clone)/Body 0 0 0.5", "stay EndOfLevel Jeep(Clone)/Body");
+        Assert.True(parking.IsParked);
+
+        parking.Reset();
+        parking.CurrentParkingRequired = ParkingManager.ParkingType.Reverse;
+        parking.SwitchParkingRequired();
+        Play.Run("move Jeep(Clone) 0 0 40 3", "stay EndOfLevel Jeep(Clone)/Body");
+        Assert.False(parking.IsParked);
+        Play.Run("move Jeep(Clone) 0 0 40 90", "stay EndOfLevel Jeep(Clone)/Body");
+        Assert.True(parking.IsParked);
+    }
+
+    [Fact]
+    public void Job12_ThreeSecondsInAnItemsTriggerCollectsIt_TheLastShowsTheEndSpot()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(0);
+        var objective = PlayerController.I.GetComponent<ObjectivePickUp>();
+        Play.Run("enter Jeep(Clone)/Body Passenger1", "wait 1");
+        Assert.Equal("Picking up 2", Play.On<UILabel>("HUD/ParkingMessage").text);
+        Play.Run("exit Jeep(Clone)/Body Passenger1", "wait 3");
+        Assert.Equal(2, objective.NumberOfPickUps);
+        Play.Run("enter Jeep(Clone)/Body Passenger1", "wait 2.1");
+        Assert.Null(Host.Find("Passenger1"));
+        Assert.Equal(1, objective.NumberOfPickUps);
+        Assert.False(Play.On<BoxCollider>("EndOfLevel").enabled);
+        Play.Run("enter Jeep(Clone)/Body Passenger2", "wait 3.1");
+        Assert.Equal(0, objective.NumberOfPickUps);
+        Assert.True(Play.On<BoxCollider>("EndOfLevel").enabled);
+        Assert.True(Play.On<MeshRenderer>("EndOfLevel").enabled);
+        Assert.True(Play.On<KGFMapIcon>("EndOfLevel").IsVisible);
+        Assert.True(Play.On<UILabel>("EndOfLevel/Label").enabled);
+    }
+
+    [Fact]
+    public void Job13_LevelCompletePaysAndSaves_OpensTheNext_TheLastCompletesTheGame()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(1);
+        Play.CollectObjectives();
+        string done = Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
+        int score = (int)ScoreManager.I.PlayerScore;
+        Assert.InRange(score, 48900, 49100);
+        Assert.Equal(5000 + score / 80, Currency.CurrentMoney);
+        Assert.Equal((5000 + score / 80).ToString(), Play.Run("prefs MoneyAvailable").Trim());
+        Assert.Equal(score.ToString(), Play.On<UILabel>("Success/Score").text);
+        Assert.Equal(1, Play.Alpha("UIRoot/Success"));
+        Assert.True(Button(2).isEnabled);
+        Assert.Equal(score.ToString(), Play.Run("prefs ScoreForLevel 1").Trim());
+        Assert.Contains("Analytics: Level Complete -1", done);
+        Assert.Contains("AdMob: interstitial requested", done);
+        Assert.NotNull(Host.Find("housead(Clone)"));
+
+        AppLovin.PreloadInterstitial();
+        Play.Run("click Success P_SuccessScreen.Continue");
+        Play.StartLevel(5);
+        string last = Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
+        Assert.Contains("Analytics: Game Complete -1", last);
+        Assert.Contains("AppLovin: interstitial shown", last);
+        Assert.Equal(1, Play.Alpha("UIRoot/GameCompleted"));
+        Play.Run("click GameCompleted P_GameCompletedScreen.VehicleSelection", "wait 0.1");
+        Assert.Equal("VehicleSelection-Lorridor", Host.Scene);
+    }
+}
