@@ -184,4 +184,144 @@ public class LevelTests
         Play.Run("click GameCompleted P_GameCompletedScreen.VehicleSelection", "wait 0.1");
         Assert.Equal("VehicleSelection-Lorridor", Host.Scene);
     }
+
+    [Fact]
+    public void Job14_TimeUpShowsTheFailureScreen_StopsInputAndMissiles_RetryReplays_OtherButtons()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(1);
+        Play.Run("key W", "wait 0.5");
+        Assert.NotEmpty(MissileAvoidance.I.LST_Missiles);
+        Timer.I.LevelTimer = 0.05f;
+        string failed = Play.Run("wait 1");
+        Assert.Contains("Analytics: Level Failed -1", failed);
+        Assert.Equal(1, Play.Alpha("UIRoot/Failure"));
+        Assert.True(PlayerController.I.vp.m_StopVehicle);
+        Assert.Empty(MissileAvoidance.I.LST_Missiles);
+        Assert.Empty(GameObject.FindObjectsOfType<MissileBomb>());
+        Assert.False(Host.Find("TrafficCar").activeSelf);
+
+        Assert.Contains("Level Started", Play.Run("click Failure P_FailureScreen.Retry", "wait 2.2"));
+        Assert.Equal(1, P_LevelSelection.I.CurrentActiveLevel);
+        Assert.InRange(Timer.I.LevelTimer, 89, 90);
+        Assert.True(Host.Find("TrafficCar").activeSelf);
+        Play.Run("click Failure P_FailureScreen.LevelSelection", "wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/LevelSelection"));
+        Play.Run("click Failure P_FailureScreen.MainMenu", "wait 0.1");
+        Assert.Equal("MainMenu", Host.Scene);
+    }
+
+    [Fact]
+    public void Job20_KeyWStartsAWaveAroundThePlayerSpacedByTheLevel_CompleteDestroysIt()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(3);
+        Play.CollectObjectives();
+        Play.Run("move Jeep(Clone) 30 0 30");
+        Assert.Contains("Sound: AirRaidSiren", Play.Run("key W"));
+        Play.Run("wait 1");
+        var missiles = MissileAvoidance.I.LST_Missiles;
+        Assert.Equal(4, missiles.Count);
+        Assert.All(missiles, m => Assert.True(m.transform.position.y == 40 && m.transform.position.x >= 20 && m.transform.position.x <= 40));
+        LevelManager.I.CurrentLevelSettings.Missiles.TimeBetweenMissiles = 0.1f;
+        Play.Run("wait 1");
+        Assert.InRange(missiles.Count, 12, 14);
+        Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
+        Assert.Empty(MissileAvoidance.I.LST_Missiles);
+        Assert.Empty(GameObject.FindObjectsOfType<MissileBomb>());
+    }
+
+    [Fact]
+    public void Job21_MenusPauseAndReturn_ContinueAndBackHistory_PanelsFade()
+    {
+        Play.ToSetUp();
+        Play.StartLevel(3);
+        Play.Run("click HUD P_HUD.HudMenu", "wait 0.3");
+        Assert.InRange(Play.Alpha("UIRoot/Menu"), 0.2f, 0.8f);
+        Assert.True(PlayerController.I.vp.m_StopVehicle);
+        Assert.False(Host.Find("MiniMapCamera").activeSelf);
+        Play.Run("wait 0.5");
+        Assert.Equal(1, Play.Alpha("UIRoot/Menu"));
+        Assert.Equal(0, Play.Alpha("UIRoot/HUD"));
+        Play.Run("click Menu P_Menu.ReturnToGame", "wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/HUD"));
+        Assert.True(Host.Find("MiniMapCamera").activeSelf);
+        Play.Run("click Success P_SuccessScreen.Continue", "wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/LevelSelection"));
+        Play.Run("click Menu P_Menu.VehicleSelection", "wait 1");
+        Assert.Equal("VehicleSelection-Lorridor", Host.Scene);
+
+        GuiManager.I.PanelsToGoBackToLater(P_Store.PT);
+        Play.Run("click SceneManager GuiManager.GoBack", "wait 1");
+        Assert.Equal(1, P_Store.PT.GetComponent<UIPanel>().alpha);
+        Assert.Equal(0, P_VehicleSelection.PT.GetComponent<UIPanel>().alpha);
+        Assert.Empty(GuiManager.I.LastWindows);
+        Play.Run("click SceneManager GuiManager.GoBack", "wait 1");
+        Assert.Equal(1, P_Store.PT.GetComponent<UIPanel>().alpha);
+    }
+
+    [Fact]
+    public void Job22_EightLevelsUnratedPauseOnTheRatingPanel_FiveStarsPayAndOpenTheStore_ContinueResumes()
+    {
+        Play.ToSetUp();
+        for (int i = 0; i < 7; i++) Play.StartLevel(0);
+        Assert.Equal(1, Time.timeScale);
+        Play.StartLevel(0);
+        Assert.Equal(0, Time.timeScale);
+        Play.Run("wait 1");
+        Assert.Equal(1, Play.Alpha("UIRoot/RateThisApp"));
+        float score = ScoreManager.I.StartingScore;
+        Play.Run("wait 1");
+        Assert.Equal(score, ScoreManager.I.StartingScore);
+
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.carparking", Play.Run("click RateThisApp RateThisApp.RateApp"));
+        Assert.Equal(10000, Currency.CurrentMoney);
+        Assert.Equal("1", Play.Run("prefs Rated").Trim());
+        Play.Run("click RateThisApp RateThisApp.Continue", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, Play.Alpha("UIRoot/HUD"));
+    }
+
+    [Fact]
+    public void Rating_FourStarsPay4000_LessShowsTheSorryTextAndResetsTheCount()
+    {
+        Play.ToSetUp();
+        var rate = RateThisApp.I;
+        rate.RatingList.value = "4 Star";
+        rate.RateApp();
+        Assert.Equal(9000, Currency.CurrentMoney);
+        PlayerPrefs.SetInt("Rated", 0);
+        GameManager.I.LevelsPlayedConcurrently = 7;
+        Play.Run("click RateThisApp/RatingList UIPopupList.set_value 3 Star", "click RateThisApp RateThisApp.RateApp");
+        Assert.StartsWith("We're sorry you feel that way", rate.RatingLabel.text);
+        Assert.Equal(0, GameManager.I.LevelsPlayedConcurrently);
+        Assert.Equal(9000, Currency.CurrentMoney);
+        Assert.Equal("0", Play.Run("prefs Rated").Trim());
+    }
+
+    [Fact]
+    public void Job25_TheBlacklistIsDownloadedAtStart_LevelSixOnABlockedPageShowsTheBlockedWindow()
+    {
+        Play.ToSetUp();
+        Assert.Contains("free-games-portal.example", ExternalLinkChecker.Settings.BlockedURLS);
+        Play.StartLevel(4);
+        Assert.Equal(0, Play.Alpha("UIRoot/SiteBlocked"));
+        Play.Run("url http://cdn.free-games-portal.example/car-parking");
+        Play.StartLevel(3);
+        Assert.Equal(0, Play.Alpha("UIRoot/SiteBlocked"));
+        Assert.Contains("This game is being played on a site for free", Play.Run("click Level5 LevelButton.LoadLevel", "wait 3"));
+        Assert.Equal(1, Play.Alpha("UIRoot/SiteBlocked"));
+        Assert.Equal(0, Play.Alpha("UIRoot/HUD"));
+        Assert.False(Host.Find("MiniMapCamera").activeSelf);
+    }
+
+    [Fact]
+    public void SiteLock_AskingBeforeAnyDownloadIsAnError_ThePageMatchesBySubstring()
+    {
+        ExternalLinkChecker.Settings = null;
+        Assert.Throws<System.InvalidOperationException>(() => ExternalLinkChecker.IsBlocked("anything.example"));
+        ExternalLinkChecker.Settings = new ExternalLinkChecker.SiteSettings { BlockedURLS = new[] { "", "bad.example" } };
+        Assert.True(ExternalLinkChecker.IsBlocked("http://www.bad.example/game"));
+        Assert.False(ExternalLinkChecker.IsBlocked("http://good.example/game"));
+    }
 }
