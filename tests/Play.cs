@@ -14,8 +14,8 @@ public static class Play
     static StringWriter log;
 
     /// <summary>As a new run of the start: a fresh world and save file, the game's statics as a new
-    /// process has them, MainMenu loaded and its downloads in.</summary>
-    public static void Start()
+    /// process has them, MainMenu loaded and its downloads in; returns what it printed.</summary>
+    public static string Start()
     {
         Console.SetOut(log = new StringWriter());
         Host.Reset(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
@@ -24,6 +24,7 @@ public static class Play
         Scenes.Register();
         Host.LoadScene("MainMenu");
         Host.Step(2);
+        return log.ToString();
     }
 
     /// <summary>From the main menu through the showroom's Play button into SetUp.</summary>
@@ -45,6 +46,8 @@ public static class Play
         foreach (var command in commands) Commands.Run(command);
         return log.ToString();
     }
+
+    public static string Printed => log.ToString();
 
     public static string Get(string what) => Run("get " + what).Trim();
 
