@@ -270,6 +270,7 @@ public static class Scenes
         spot.AddComponent<KGFMapIcon>();
         Label("Label", spot, "P");
         Add<ScoreManager>("ScoreManager");
+        Add<CurrencyManager>("CurrencyManager");
         Add<Timer>("Timer");
         Add<GameProtection>("GameProtection").FTPBlackListLocation = Server + "blacklist.json";
         var missiles = Add<MissileAvoidance>("MissileAvoidance");

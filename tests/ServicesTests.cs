@@ -32,9 +32,13 @@ public class ServicesTests
     [Fact]
     public void Job24_MoneyAndSaves()
     {
-        Play.Start();
-        Currency.CheckInitialCurrency();
+        Play.ToSetUp();
         Assert.Equal(5000, Currency.CurrentMoney);
+        Play.Run("click CurrencyManager CurrencyManager.AddMoney 320");
+        Assert.Equal("320", Play.Run("prefs MoneyAvailable").Trim());
+        Play.Run("click CurrencyManager CurrencyManager.LoseMoney 400");
+        Assert.Equal(320, CurrencyManager.I.CurrentMoney);
+
         PlayerPrefs.SetInt("MoneyAvailable", 100);
         Currency.CheckInitialCurrency();
         Assert.Equal(100, Currency.CurrentMoney);
@@ -45,13 +49,6 @@ public class ServicesTests
         Assert.False(Currency.LoseMoney(151));
         Assert.True(Currency.LoseMoney(150));
         Assert.Equal(0, Currency.CurrentMoney);
-
-        var manager = new GameObject("Money").AddComponent<CurrencyManager>();
-        manager.CurrentMoney = 300;
-        manager.AddMoney(20);
-        Assert.Equal(320, SaveAndLoadSystem.LoadMoney());
-        manager.LoseMoney(400);
-        Assert.Equal(320, manager.CurrentMoney);
 
         Assert.True(SaveAndLoadSystem.GetBool("Rated", true));
         SaveAndLoadSystem.SetBool("Rated", false);
