@@ -33,8 +33,6 @@ namespace UnityEngine
             return MathF.Acos(Math.Clamp(dot, -1f, 1f)) * 180f / MathF.PI;
         }
 
-        internal static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(Num.Vector3.Lerp(a.N, b.N, t));
-
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.N);

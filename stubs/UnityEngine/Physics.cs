@@ -34,7 +34,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics

@@ -158,7 +158,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 string path = Uri.UnescapeDataString(url.Substring("file://".Length));
@@ -179,7 +178,6 @@ namespace UnityEngine
             catch (Exception e) { return (null, e.Message); }
         }
 
-        public string url { get; }
         public bool isDone => request == null || request.IsCompleted;
 
         void Finish()
