@@ -49,8 +49,6 @@ public static class Play
 
     public static string Printed => log.ToString();
 
-    public static string Get(string what) => Run("get " + what).Trim();
-
     public static T On<T>(string path) => Host.Find(path).GetComponent<T>();
 
     public static float Alpha(string panel) => On<UIPanel>(panel).alpha;
