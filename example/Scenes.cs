@@ -166,7 +166,6 @@ public static class Scenes
         body.AddComponent<Rigidbody>();
         body.AddComponent<VehicleParent>();
         var fuel = body.AddComponent<Fuel>();
-        fuel.IsUsingFuel = true;
         fuel.FuelBurnRate = 0.5f;
         fuel.StartingFuel = 100;
         var health = body.AddComponent<PlayerHealth>();

@@ -12,6 +12,7 @@ public class CurrencyManager : ALRORIOSingleton<CurrencyManager>
 
     public void Start()
     {
+        CurrentMoney = SaveAndLoadSystem.LoadMoney();
     }
 
     public void AddMoney(int Amount)

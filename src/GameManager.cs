@@ -39,6 +39,7 @@ public class GameManager : ALRORIOSingleton<GameManager>
         ParkingManager.I.Reset();
         StartCoroutine(P_HUD.I.ShowParkingMessage());
         PlayerController.I.ToggleUserInput(true);
+        PlayerController.I.Fuel.ToggleFuel(true);
 
         // A level time of 0 or less means the level is untimed, so the timer is turned off.
         if (LevelManager.I.CurrentLevelSettings.TimeToCompleteLevel > 0)
@@ -73,6 +74,7 @@ public class GameManager : ALRORIOSingleton<GameManager>
         ScoreManager.I.SetScore();
         P_HUD.I.MoneyLabel.text = Currency.CurrentMoney.ToString();
         PlayerController.I.ToggleUserInput(false);
+        PlayerController.I.Fuel.ToggleFuel(false);
         P_LevelSelection.I.UpdateLevelGui();
         PanelTween.ShowGuis(P_SuccessScreen.PT);
         Timer.I.canCount = false;
@@ -98,6 +100,7 @@ public class GameManager : ALRORIOSingleton<GameManager>
         P_HUD.I.ToggleMiniMap(false);
         PanelTween.ShowGuis(P_FailureScreen.PT);
         PlayerController.I.ToggleUserInput(false);
+        PlayerController.I.Fuel.ToggleFuel(false);
         Timer.I.canCount = false;
 	}
 

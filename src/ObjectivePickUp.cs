@@ -110,12 +110,11 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 		}
 
 		/// <summary>
-		/// Fires for any trigger left; pickUpTime is not reset here, so re-entering resumes the
-		/// countdown.
+		/// Fires for any trigger left; the countdown starts again on the next entry.
 		/// </summary>
 		private void OnTriggerExit ()
 		{
-				isPickingUpItem = false;
+				ResetPickUp ();
 				CurrentPickUp = null;
 		}
 	

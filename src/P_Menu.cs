@@ -21,8 +21,9 @@ public class P_Menu : GuiALRORIO<P_Menu>
 			public void ReturnToGame ()
 			{
 			
-					// Shows the HUD and minimap again; player input is not re-enabled here.
+					// Shows the HUD and minimap again and gives the player input back.
 					PanelTween.ShowGuis (new PanelTween[]{GuiALRORIO<P_HUD>.PT});
 					ALRORIOSingleton<P_HUD>.I.ToggleMiniMap (true);
+					ALRORIOSingleton<PlayerController>.I.ToggleUserInput (true);
 			}
 	}

@@ -42,6 +42,7 @@ public class RateThisApp : GuiALRORIO<RateThisApp>
             }
 
             SaveAndLoadSystem.SetBool("Rated", true);
+            HasBeenRated = true;
             Redirect();
         }
         else

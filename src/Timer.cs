@@ -53,7 +53,8 @@ public class Timer : ALRORIOSingleton<Timer> {
 	public void ToggleTimer (bool value)
 	{
 		
-			// Hides the label only; counting goes on while canCount is true.
+			// Hides the label and, when turned off, stops the counting.
 			TimerLabel.enabled = value;
+			if (!value) canCount = false;
 	}
 }

@@ -21,6 +21,7 @@ public class VehicleController : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.I))
         {
+            DestroyImmediate(Player);
             CreateVehicle();
         }
     }

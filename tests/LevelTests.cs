@@ -62,10 +62,12 @@ public class LevelTests
 
         Play.Run("click HUD P_HUD.HudMenu", "click Menu P_Menu.LevelSelection", "click Level0 LevelButton.LoadLevel", "wait 2.2");
         Assert.False(Play.On<UILabel>("HUD/TimerLabel").enabled);
+        Play.Run("wait 120");
+        Assert.Equal(0, Play.Alpha("UIRoot/Failure"));
     }
 
     [Fact]
-    public void Job10_TheChosenVehicleSpawnsAtTheStart_CameraInputAndMapFollow_KeyISpawnsAgain()
+    public void Job10_TheChosenVehicleSpawnsAtTheStart_CameraInputAndMapFollow_KeyIReplacesIt()
     {
         Play.Start();
         PlayerPrefs.SetInt("ChosenVehicle", 1);
@@ -79,10 +81,12 @@ public class LevelTests
         Assert.Same(sedan, Play.On<KGFMapSystem>("Map").Target);
         Assert.Same(Host.Find("Sedan(Clone)/Body").transform, PlayerController.I.transform);
 
-        Play.Run("key I");
+        Assert.DoesNotContain("Exception", Play.Run("key I"));
         var second = Play.On<VehicleController>("VehicleController").Player;
         Assert.NotSame(sedan, second);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("PlayerParent").Length);
+        Assert.Single(GameObject.FindGameObjectsWithTag("PlayerParent"));
+        Assert.Same(Host.Find("Sedan(Clone)/Body").transform, PlayerController.I.transform);
+        Assert.Same(second.transform, Play.On<UnityStandardAssets.Utility.SmoothFollow>("MainCamera").target);
         Assert.Same(second, Play.On<KGFMapSystem>("Map").Target);
     }
 
@@ -141,13 +145,15 @@ public class LevelTests
         var objective = PlayerController.I.GetComponent<ObjectivePickUp>();
         Play.Run("enter Jeep(Clone)/Body Passenger1", "wait 1");
         Assert.Equal("Picking up 2", Play.On<UILabel>("HUD/ParkingMessage").text);
-        Play.Run("exit Jeep(Clone)/Body Passenger1", "wait 3");
+        Play.Run("exit Jeep(Clone)/Body Passenger1");
+        Assert.False(Play.On<UILabel>("HUD/ParkingMessage").enabled);
+        Play.Run("enter Jeep(Clone)/Body Passenger2", "wait 2");
         Assert.Equal(2, objective.NumberOfPickUps);
-        Play.Run("enter Jeep(Clone)/Body Passenger1", "wait 2.1");
-        Assert.Null(Host.Find("Passenger1"));
+        Play.Run("wait 1.1");
+        Assert.Null(Host.Find("Passenger2"));
         Assert.Equal(1, objective.NumberOfPickUps);
         Assert.False(Play.On<BoxCollider>("EndOfLevel").enabled);
-        Play.Run("enter Jeep(Clone)/Body Passenger2", "wait 3.1");
+        Play.Run("enter Jeep(Clone)/Body Passenger1", "wait 3.1");
         Assert.Equal(0, objective.NumberOfPickUps);
         Assert.True(Play.On<BoxCollider>("EndOfLevel").enabled);
         Assert.True(Play.On<MeshRenderer>("EndOfLevel").enabled);
@@ -246,6 +252,7 @@ public class LevelTests
         Play.Run("click Menu P_Menu.ReturnToGame", "wait 1");
         Assert.Equal(1, Play.Alpha("UIRoot/HUD"));
         Assert.True(Host.Find("MiniMapCamera").activeSelf);
+        Assert.False(PlayerController.I.vp.m_StopVehicle);
         Play.Run("click Success P_SuccessScreen.Continue", "wait 1");
         Assert.Equal(1, Play.Alpha("UIRoot/LevelSelection"));
         Play.Run("click Menu P_Menu.VehicleSelection", "wait 1");
@@ -280,6 +287,9 @@ public class LevelTests
         Play.Run("click RateThisApp RateThisApp.Continue", "wait 1");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, Play.Alpha("UIRoot/HUD"));
+        Play.StartLevel(0);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, Play.Alpha("UIRoot/RateThisApp"));
     }
 
     [Fact]

@@ -9,8 +9,10 @@ public class PlayerTests
     public void Job15_FuelBurnsInUse_HudBar_PickUpsRefillUpToTheStart_Infinite_EmptyFails()
     {
         Play.ToSetUp();
-        Play.StartLevel(3);
         var fuel = Body.GetComponent<Fuel>();
+        Play.Run("wait 2");
+        Assert.Equal(100, fuel.RemainingFuel);
+        Play.StartLevel(3);
         Play.Run("wait 2");
         Assert.InRange(fuel.RemainingFuel, 98.8f, 99.1f);
         Assert.Equal(fuel.RemainingFuel / 100, Play.On<UISlider>("HUD/Fuel").value, 2);
@@ -30,6 +32,8 @@ public class PlayerTests
         Assert.Equal(0, fuel.RemainingFuel);
         Assert.False(fuel.IsUsingFuel);
         Assert.False(Play.On<UISlider>("HUD/Fuel").gameObject.activeSelf);
+        Play.Run("click Failure P_FailureScreen.Retry", "wait 3");
+        Assert.InRange(fuel.RemainingFuel, 99, 99.9f);
     }
 
     [Fact]

@@ -35,9 +35,9 @@ public class ServicesTests
         Play.ToSetUp();
         Assert.Equal(5000, Currency.CurrentMoney);
         Play.Run("click CurrencyManager CurrencyManager.AddMoney 320");
-        Assert.Equal("320", Play.Run("prefs MoneyAvailable").Trim());
-        Play.Run("click CurrencyManager CurrencyManager.LoseMoney 400");
-        Assert.Equal(320, CurrencyManager.I.CurrentMoney);
+        Assert.Equal("5320", Play.Run("prefs MoneyAvailable").Trim());
+        Play.Run("click CurrencyManager CurrencyManager.LoseMoney 5400");
+        Assert.Equal(5320, CurrencyManager.I.CurrentMoney);
 
         PlayerPrefs.SetInt("MoneyAvailable", 100);
         Currency.CheckInitialCurrency();
