@@ -1,6 +1,7 @@
 /// <summary>
-/// A vehicle whose brakes can be upgraded. Nothing calls through this interface.
+/// A vehicle whose brakes can be upgraded; UpgradeBrakes returns false at the cap.
 /// </summary>
 public interface IUpgradeBrakes
 {
+	bool UpgradeBrakes (int amount);
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// A vehicle whose handling can be upgraded. Nothing calls through this interface.
+/// A vehicle whose handling can be upgraded; UpgradeHandling returns false at the cap.
 /// </summary>
 public interface IUpgradeHandling
 {
+	bool UpgradeHandling (int amount);
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// A vehicle whose speed can be upgraded. Nothing calls through this interface.
+/// A vehicle whose speed can be upgraded; UpgradeSpeed returns false at the cap.
 /// </summary>
 public interface IUpgradeSpeed
 {
+	bool UpgradeSpeed (int amount);
 }

@@ -131,6 +131,51 @@ public class P_VehicleSelection : GuiALRORIO<P_VehicleSelection>
             PlayPurchaseSound();
             UpdateGUI();
         }
+        else
+        {
+            StartCoroutine(VehicleSelectionSceneManager.I.vehicleSelection.VehicleCostTextNotifaction());
+        }
+    }
+
+    /// <summary>
+    /// The Upgrade tab's buttons: the current vehicle takes the upgrade, paid with that stat's
+    /// cost, unless it is at its cap or the money is short; the new stat and the money are saved.
+    /// </summary>
+    public void UpgradeSpeed(int amount)
+    {
+        BaseVehicle vehicle = VehicleSelectionSceneManager.I.vehicleSelection.CurrentVehicle.GetComponent<BaseVehicle>();
+        if (Currency.CurrentMoney >= vehicle.SpeedCost && vehicle.gameObject.GetInterface<IUpgradeSpeed>().UpgradeSpeed(amount))
+        {
+            SaveAndLoadSystem.SaveVehicleSpeed(vehicle.name, vehicle.Speed);
+            PayForUpgrade(vehicle.SpeedCost);
+        }
+    }
+
+    public void UpgradeBrakes(int amount)
+    {
+        BaseVehicle vehicle = VehicleSelectionSceneManager.I.vehicleSelection.CurrentVehicle.GetComponent<BaseVehicle>();
+        if (Currency.CurrentMoney >= vehicle.BrakesCost && vehicle.gameObject.GetInterface<IUpgradeBrakes>().UpgradeBrakes(amount))
+        {
+            SaveAndLoadSystem.SaveVehicleBrakes(vehicle.name, vehicle.Brakes);
+            PayForUpgrade(vehicle.BrakesCost);
+        }
+    }
+
+    public void UpgradeHandling(int amount)
+    {
+        BaseVehicle vehicle = VehicleSelectionSceneManager.I.vehicleSelection.CurrentVehicle.GetComponent<BaseVehicle>();
+        if (Currency.CurrentMoney >= vehicle.HandlingCost && vehicle.gameObject.GetInterface<IUpgradeHandling>().UpgradeHandling(amount))
+        {
+            SaveAndLoadSystem.SaveVehicleHandling(vehicle.name, vehicle.Handling);
+            PayForUpgrade(vehicle.HandlingCost);
+        }
+    }
+
+    private void PayForUpgrade(int cost)
+    {
+        Currency.CurrentMoney -= cost;
+        SaveAndLoadSystem.SaveMoney(Currency.CurrentMoney);
+        UpdateGUI();
     }
 
     public void Store()

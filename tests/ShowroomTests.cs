@@ -56,7 +56,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job04_EnoughMoneyBuysAVehicle_TooLittleChangesNothing()
+    public void Job04_EnoughMoneyBuysAVehicle_TooLittleChangesNothingAndShowsTheNotice()
     {
         ToShowroom();
         Play.Run("click VehicleSelection VehicleSelection.NextVehicle");
@@ -69,6 +69,9 @@ public class ShowroomTests
 
         Play.Run("click VehicleSelection VehicleSelection.NextVehicle");
         Assert.DoesNotContain("Purchase", Play.Run("click VehiclePanel P_VehicleSelection.Buy"));
+        Assert.True(Selection.PurchaseInfo.enabled);
+        Play.Run("wait 2.1");
+        Assert.False(Selection.PurchaseInfo.enabled);
         Assert.Equal(2000, Currency.CurrentMoney);
         Assert.False(Selection.CurrentVehicle.GetComponent<LandVehicle>().IsUnlocked);
         Assert.Equal("(none)", Play.Run("prefs Truck(Clone)").Trim());
@@ -76,21 +79,32 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job05_UpgradesRiseUntilTheirCap_UpgradeTabShown()
+    public void Job05_UpgradeButtonsRiseUntilTheCap_PaidSavedAndShown_NothingWithoutTheMoney()
     {
         ToShowroom();
-        var jeep = Selection.CurrentVehicle.GetComponent<LandVehicle>();
-        Assert.True(jeep.UpgradeSpeed(10));
-        Assert.True(jeep.UpgradeSpeed(10));
-        Assert.False(jeep.UpgradeSpeed(10));
-        Assert.Equal(60, jeep.Speed);
-        Assert.True(jeep.UpgradeBrakes(30));
-        Assert.False(jeep.UpgradeBrakes(1));
-        Assert.Equal(70, jeep.Brakes);
-        Assert.True(jeep.UpgradeHandling(5));
-        Assert.Equal(45, jeep.Handling);
         Assert.Same(Play.On<PanelTween>("UIRoot/Upgrade"), P_MenuScreen.I.lastTabClicked);
         Assert.Equal(1, Play.Alpha("UIRoot/Upgrade"));
+        Play.Run("click VehiclePanel P_VehicleSelection.UpgradeSpeed 10");
+        string screen = Play.Run("show");
+        Assert.Contains("SpeedSlider: 0.5", screen);
+        Assert.Contains("Money: \"$ 4500\"", screen);
+        Assert.Equal("50", Play.Run("prefs Jeep(Clone)speed").Trim());
+        Play.Run("click VehiclePanel P_VehicleSelection.UpgradeSpeed 10", "click VehiclePanel P_VehicleSelection.UpgradeSpeed 10");
+        Assert.Equal("60", Play.Run("prefs Jeep(Clone)speed").Trim());
+        Assert.Equal("4000", Play.Run("prefs MoneyAvailable").Trim());
+        Play.Run("click VehiclePanel P_VehicleSelection.UpgradeBrakes 30", "click VehiclePanel P_VehicleSelection.UpgradeBrakes 1");
+        Assert.Equal("70", Play.Run("prefs Jeep(Clone)brakes").Trim());
+        Play.Run("click VehiclePanel P_VehicleSelection.UpgradeHandling 5");
+        Assert.Equal("45", Play.Run("prefs Jeep(Clone)handling").Trim());
+        Assert.Equal("3000", Play.Run("prefs MoneyAvailable").Trim());
+
+        Currency.CurrentMoney = 499;
+        Play.Run("click VehiclePanel P_VehicleSelection.UpgradeHandling 5");
+        Assert.Equal(45, Selection.CurrentVehicle.GetComponent<LandVehicle>().Handling);
+        Assert.Equal(499, Currency.CurrentMoney);
+
+        Play.Run("click VehiclePanel P_VehicleSelection.Home", "wait 0.1", "click MainMenuManager MainMenuManager.StartGame", "wait 2");
+        Assert.Contains("SpeedSlider: 0.6", Play.Run("show"));
     }
 
     [Fact]
