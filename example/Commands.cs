@@ -67,6 +67,13 @@ public static class Commands
     /// <summary>What a button does: calls the public method, with ARG as its first parameter.</summary>
     static void Click(GameObject g, string member, string arg)
     {
+        var button = g.GetComponent<UIButton>();
+        var collider = g.GetComponent<Collider>();
+        if ((button != null && !button.isEnabled) || (collider != null && !collider.enabled))
+        {
+            Console.WriteLine("(disabled: " + g.name + " takes no click)");
+            return;
+        }
         var target = ComponentOf(g, member.Split('.')[0]);
         string name = member.Split('.')[1];
         var method = target.GetType().GetMethods().Where(m => m.Name == name)
@@ -81,6 +88,14 @@ public static class Commands
     {
         type = Nullable.GetUnderlyingType(type) ?? type;
         if (type == typeof(GameObject)) return Find(s);
+        if (typeof(Component).IsAssignableFrom(type)) return Find(s).GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+        if (type.IsArray)
+        {
+            var names = s.Split(',');
+            var array = Array.CreateInstance(type.GetElementType(), names.Length);
+            for (int i = 0; i < names.Length; i++) array.SetValue(Parse(names[i], type.GetElementType()), i);
+            return array;
+        }
         return type.IsEnum ? Enum.Parse(type, s, true) : Convert.ChangeType(s, type, Invariant);
     }
 

@@ -59,7 +59,10 @@ public static class Scenes
         manager.FaceBookURL = "https://www.facebook.com/pages/Arcade-Portal/000000000000000";
         manager.LoadingScreenObject = Obj("LoadingScreen", active: false);
         manager.MainMenuObject = menu;
-        Add<WebCheckGameObject>("WebCheck").GameName = "CarParking";
+        var web = Add<WebCheckGameObject>("WebCheck");
+        web.GameName = "CarParking";
+        // A web build reads the address of the page it runs in.
+        web.CheckSiteURL = Application.absoluteURL != "";
         foreach (var type in new[] { SceneManager.SceneLoadType.Instant, SceneManager.SceneLoadType.Async, SceneManager.SceneLoadType.Additive })
         {
             var loader = Add<SceneManager>(type == SceneManager.SceneLoadType.Instant ? "SceneManager" : "SceneManager" + type);
@@ -67,11 +70,14 @@ public static class Scenes
             loader.sceneName = "VehicleSelection-Lorridor";
             loader.SponsorURL = "http://www.arcade-portal.example/?utm_source=carparking";
         }
-        // JalbeRex rides on the tracer, which keeps itself across scenes.
-        var tracer = Obj("Event_Tracer");
-        tracer.AddComponent<Event_tracer>();
-        tracer.AddComponent<Events_caller>();
-        tracer.AddComponent<JalbeRex>();
+        // JalbeRex rides on the tracer, which keeps itself across scenes: built with the first MainMenu only.
+        if (GameObject.Find("Event_Tracer") == null)
+        {
+            var tracer = Obj("Event_Tracer");
+            tracer.AddComponent<Event_tracer>();
+            tracer.AddComponent<Events_caller>();
+            tracer.AddComponent<JalbeRex>();
+        }
         var ads = Obj("UGHAdNetwork");
         ads.AddComponent<UGHAdNetwork>().URL = Server + "adsettings.json";
         ads.AddComponent<UGHAdNetworkTest>();
@@ -118,7 +124,9 @@ public static class Scenes
         Panel<P_Store>("Store", ui);
 
         // The objects Vehiclestats finds by path.
-        var centre = Obj("Centre", Obj("HUD", ui));
+        var statsPanel = Obj("HUD", ui);
+        statsPanel.AddComponent<UIPanel>();
+        var centre = Obj("Centre", statsPanel);
         foreach (var slider in new[] { "Speed", "Brakes", "Handling" }) Add<UISlider>(slider, centre);
         Label("CostLabel", centre);
         Add<UISprite>("LockedSprite", centre);
@@ -196,7 +204,7 @@ public static class Scenes
             Level(TriggerEnter, 45, 0.1f, "Last level: reach the bay"),
         };
         var start = Obj("LevelStart");
-        var traffic = At(Obj("TrafficCar"), -6, 0, 0);
+        var traffic = At(Obj("TrafficCar", tag: "AI"), -6, 0, 0);
         traffic.AddComponent<BoxCollider>();
         traffic.AddComponent<DrivingTrafficEffect>().Speed = 8;
         At(Obj("EndOfArea"), -6, 0, 100).AddComponent<BoxCollider>();
@@ -345,7 +353,9 @@ public static class Scenes
         police.SpotLightRed = Add<Light>("SpotRed", police.gameObject);
         police.SpotLightBlue = Add<Light>("SpotBlue", police.gameObject);
         Add<Rotate>("Windmill").RotateYSpeed = 45;
-        Add<RoadObjectDetection>("RoadBlock");
+        Add<RoadObjectDetection>("RoadBlock", tag: "RoadObject").gameObject.AddComponent<BoxCollider>();
+        At(Obj("Cone", tag: "Pillon"), 3, 0, 30).AddComponent<BoxCollider>();
+        At(Obj("Hazard", tag: "InstantDeath"), -3, 0, 60).AddComponent<BoxCollider>();
         var tank = Add<FuryArmyRoadMadness>("Tank");
         tank.Turret = Obj("Turret", tank.gameObject);
         tank.speed = 2;

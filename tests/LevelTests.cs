@@ -13,6 +13,7 @@ public class LevelTests
         Assert.Equal(Enumerable.Range(1, 6).Select(i => i.ToString()), P_LevelSelection.I.Levels.Select(b => b.GetComponentInChildren<UILabel>().text));
         Assert.True(Button(0).isEnabled);
         Assert.False(Button(3).isEnabled);
+        Assert.DoesNotContain("Level Started", Play.Run("click Level3 LevelButton.LoadLevel", "wait 2.2"));
 
         PlayerPrefs.SetInt("Level3", 1);
         PlayerPrefs.SetInt("ScoreForLevel 3", 1234);
@@ -33,7 +34,7 @@ public class LevelTests
     [Fact]
     public void Job09_StartingALevel_ShutterHudScoreStatsObjectiveMessageInputTimer()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         var body = Host.Find("Jeep(Clone)/Body");
         body.GetComponent<Fuel>().RemainingFuel = 10;
         body.GetComponent<VehicleParent>().m_StopVehicle = true;
@@ -165,23 +166,24 @@ public class LevelTests
     public void Job13_LevelCompletePaysAndSaves_OpensTheNext_TheLastCompletesTheGame()
     {
         Play.ToSetUp();
-        Play.StartLevel(1);
+        Play.StartLevel(0);
         Play.CollectObjectives();
-        string done = Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
+        Assert.False(Button(1).isEnabled);
+        string done = Play.Run("move Jeep(Clone) 0 0 40 180", "stay EndOfLevel Jeep(Clone)/Body", "wait 1");
         int score = (int)ScoreManager.I.PlayerScore;
         Assert.InRange(score, 48900, 49100);
         Assert.Equal(5000 + score / 80, Currency.CurrentMoney);
         Assert.Equal((5000 + score / 80).ToString(), Play.Run("prefs MoneyAvailable").Trim());
         Assert.Equal(score.ToString(), Play.On<UILabel>("Success/Score").text);
         Assert.Equal(1, Play.Alpha("UIRoot/Success"));
-        Assert.True(Button(2).isEnabled);
-        Assert.Equal(score.ToString(), Play.Run("prefs ScoreForLevel 1").Trim());
+        Assert.True(Button(1).isEnabled);
+        Assert.Equal(score.ToString(), Play.Run("prefs ScoreForLevel 0").Trim());
         Assert.Contains("Analytics: Level Complete -1", done);
         Assert.Contains("AdMob: interstitial requested", done);
         Assert.NotNull(Host.Find("housead(Clone)"));
 
         AppLovin.PreloadInterstitial();
-        Play.Run("click Success P_SuccessScreen.Continue");
+        Play.Run("click Success P_SuccessScreen.Continue", "click LevelSelection P_LevelSelection.UnlockAndSaveAllLevels");
         Play.StartLevel(5);
         string last = Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
         Assert.Contains("Analytics: Game Complete -1", last);
@@ -194,7 +196,7 @@ public class LevelTests
     [Fact]
     public void Job14_TimeUpShowsTheFailureScreen_StopsInputAndMissiles_RetryReplays_OtherButtons()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(1);
         Play.Run("key W", "wait 0.5");
         Assert.NotEmpty(MissileAvoidance.I.LST_Missiles);
@@ -220,7 +222,7 @@ public class LevelTests
     [Fact]
     public void Job20_KeyWStartsAWaveAroundThePlayerSpacedByTheLevel_CompleteDestroysIt()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         Play.CollectObjectives();
         Play.Run("move Jeep(Clone) 30 0 30");
@@ -240,7 +242,7 @@ public class LevelTests
     [Fact]
     public void Job21_MenusPauseAndReturn_ContinueAndBackHistory_PanelsFade()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         Play.Run("click HUD P_HUD.HudMenu", "wait 0.3");
         Assert.InRange(Play.Alpha("UIRoot/Menu"), 0.2f, 0.8f);
@@ -258,13 +260,15 @@ public class LevelTests
         Play.Run("click Menu P_Menu.VehicleSelection", "wait 1");
         Assert.Equal("VehicleSelection-Lorridor", Host.Scene);
 
-        GuiManager.I.PanelsToGoBackToLater(P_Store.PT);
+        Play.Run("click SceneManager GuiManager.PanelsToGoBackToLater VehiclePanel,MenuScreen", "click VehiclePanel P_VehicleSelection.Store", "wait 1");
+        Assert.Equal(0, Play.Alpha("UIRoot/VehiclePanel"));
         Play.Run("click SceneManager GuiManager.GoBack", "wait 1");
-        Assert.Equal(1, P_Store.PT.GetComponent<UIPanel>().alpha);
-        Assert.Equal(0, P_VehicleSelection.PT.GetComponent<UIPanel>().alpha);
+        Assert.Equal(1, Play.Alpha("UIRoot/VehiclePanel"));
+        Assert.Equal(1, Play.Alpha("UIRoot/MenuScreen"));
+        Assert.Equal(0, Play.Alpha("UIRoot/Store"));
         Assert.Empty(GuiManager.I.LastWindows);
         Play.Run("click SceneManager GuiManager.GoBack", "wait 1");
-        Assert.Equal(1, P_Store.PT.GetComponent<UIPanel>().alpha);
+        Assert.Equal(1, Play.Alpha("UIRoot/VehiclePanel"));
     }
 
     [Fact]
@@ -312,7 +316,7 @@ public class LevelTests
     [Fact]
     public void Job25_TheBlacklistIsDownloadedAtStart_LevelSixOnABlockedPageShowsTheBlockedWindow()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Assert.Contains("free-games-portal.example", ExternalLinkChecker.Settings.BlockedURLS);
         Play.StartLevel(4);
         Assert.Equal(0, Play.Alpha("UIRoot/SiteBlocked"));

@@ -30,7 +30,7 @@ public class MainMenuTests
         Assert.Contains("OpenURL: market://search?q=pub:JalbeRex", moreGames);
         Assert.Contains("OpenURL: http://www.id.net", Play.Run("click WebCheck WebCheckGameObject.IdnetLink"));
 
-        Play.Run("url http://www.id.net/games/car-parking", "click WebCheck WebCheckGameObject.CheckDomains");
+        Play.Start("http://www.id.net/games/car-parking");
         Assert.False(Host.Find("MoreGames").activeSelf);
         Assert.False(Play.On<UIButtonScale>("Logo").enabled);
         Assert.DoesNotContain("OpenURL", Play.Run("click WebCheck WebCheckGameObject.ClickedPreLoader", "click WebCheck WebCheckGameObject.ClickedLogo",
@@ -42,11 +42,8 @@ public class MainMenuTests
     [Fact]
     public void WebCheck_TakesTheDomainNameFromThePage()
     {
-        Play.Start();
-        var web = Play.On<WebCheckGameObject>("WebCheck");
-        web.CheckSiteURL = true;
-        Play.Run("url http://www.games-site.example/play/car", "click WebCheck WebCheckGameObject.ResolvePageAddress");
-        Assert.Contains("utm_source=www.games-site.example&utm_medium=g_menulogo", Play.Run("click WebCheck WebCheckGameObject.ClickedLogo"));
+        Play.Start("https://www.coolgames.example/play/car-parking");
+        Assert.Contains("utm_source=www.coolgames.example&utm_medium=g_preloader", Play.Run("click WebCheck WebCheckGameObject.ClickedPreLoader"));
     }
 
     [Fact]

@@ -14,24 +14,26 @@ public static class Play
     static StringWriter log;
 
     /// <summary>As a new run of the start: a fresh world and save file, the game's statics as a new
-    /// process has them, MainMenu loaded and its downloads in; returns what it printed.</summary>
-    public static string Start()
+    /// process has them, MainMenu loaded (on PAGE, as the start's argument) and its downloads in;
+    /// returns what it printed.</summary>
+    public static string Start(string page = "")
     {
         Console.SetOut(log = new StringWriter());
         Host.Reset(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
         Currency.CurrentMoney = 0;
         ExternalLinkChecker.Settings = null;
-        Scenes.Register();
-        Host.LoadScene("MainMenu");
-        Host.Step(2);
+        Program.Begin(page);
+        Host.Step();
         return log.ToString();
     }
 
-    /// <summary>From the main menu through the showroom's Play button into SetUp.</summary>
-    public static void ToSetUp()
+    /// <summary>From the main menu through the showroom's Play button into SetUp; with allLevels,
+    /// the level selection's unlock-all button is clicked, so that every level button takes a click.</summary>
+    public static void ToSetUp(bool allLevels = false)
     {
         Start();
         Run("click MainMenuManager MainMenuManager.StartGame", "wait 2", "click VehiclePanel P_VehicleSelection.StartGame", "wait 1");
+        if (allLevels) Run("click LevelSelection P_LevelSelection.UnlockAndSaveAllLevels");
     }
 
     public static void StartLevel(int level) => Run("click Level" + level + " LevelButton.LoadLevel", "wait 2.2");

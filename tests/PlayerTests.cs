@@ -8,7 +8,7 @@ public class PlayerTests
     [Fact]
     public void Job15_FuelBurnsInUse_HudBar_PickUpsRefillUpToTheStart_Infinite_EmptyFails()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         var fuel = Body.GetComponent<Fuel>();
         Play.Run("wait 2");
         Assert.Equal(100, fuel.RemainingFuel);
@@ -39,23 +39,23 @@ public class PlayerTests
     [Fact]
     public void Job16_DamageFromHits_OneSecondCover_DamageAndFireEffects_ExplosionAndFailureAtZero()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         var health = Body.GetComponent<PlayerHealth>();
-        Play.Run("hit Jeep(Clone)/Body TrafficCar 10");
+        Play.Run("hit Jeep(Clone)/Body EndOfArea 10");
         Assert.Equal(80, health.CurrentHealth);
         Assert.Equal(0.8f, Play.On<UISlider>("HUD/Health").value, 3);
-        Play.Run("hit Jeep(Clone)/Body TrafficCar 10");
+        Play.Run("hit Jeep(Clone)/Body EndOfArea 10");
         Assert.Equal(80, health.CurrentHealth);
-        Play.Run("wait 1.1", "hit Jeep(Clone)/Body TrafficCar 10");
+        Play.Run("wait 1.1", "hit Jeep(Clone)/Body EndOfArea 10");
         Assert.Equal(60, health.CurrentHealth);
         Assert.True(Host.Find("Jeep(Clone)/Body/Smoke").activeSelf);
-        Play.Run("wait 1.1", "hit Jeep(Clone)/Body TrafficCar 13");
+        Play.Run("wait 1.1", "hit Jeep(Clone)/Body EndOfArea 13");
         Assert.Equal(26.2f, health.CurrentHealth, 3);
         Assert.False(Host.Find("Jeep(Clone)/Body/Smoke").activeSelf);
         Assert.True(Host.Find("Jeep(Clone)/Body/Fire").activeSelf);
 
-        string died = Play.Run("wait 1.1", "hit Jeep(Clone)/Body TrafficCar 20", "wait 1");
+        string died = Play.Run("wait 1.1", "hit Jeep(Clone)/Body EndOfArea 20", "wait 1");
         Assert.Equal(0, health.CurrentHealth);
         Assert.Contains("Sound: Explosion", died);
         Assert.NotNull(Host.Find("Explosion(Clone)"));
@@ -63,32 +63,27 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Health_EachTagCostsItsOwn_InstantDeathIgnoresTheCover_OtherTagsNothing()
+    public void Health_EachTaggedObstacleCostsItsOwn_InstantDeathIgnoresTheCover_OtherTagsNothing()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         var health = Body.GetComponent<PlayerHealth>();
-        var other = Host.Find("TrafficCar");
-        foreach (var (tag, loss, penalty) in new[] { ("Pillon", 5, 50), ("AI", 10, 50), ("RoadObject", 20, 100), ("Player", 0, 0) })
+        foreach (var (other, loss, penalty) in new[] { ("Cone", 5, 50), ("TrafficCar", 10, 50), ("EndOfArea", 20, 100), ("Coin", 0, 0) })
         {
             float before = health.CurrentHealth, score = ScoreManager.I.StartingScore;
-            other.tag = tag;
-            Play.Run("hit Jeep(Clone)/Body TrafficCar 10");
+            Play.Run("hit Jeep(Clone)/Body " + other + " 10");
             Assert.Equal(before - loss, health.CurrentHealth);
             Assert.InRange(score - ScoreManager.I.StartingScore, penalty, penalty + 1);
             Play.Run("wait 1.1");
         }
-        other.tag = "AI";
-        Play.Run("hit Jeep(Clone)/Body TrafficCar 10");
-        other.tag = "InstantDeath";
-        Play.Run("hit Jeep(Clone)/Body TrafficCar 1");
+        Play.Run("hit Jeep(Clone)/Body TrafficCar 10", "hit Jeep(Clone)/Body Hazard 1");
         Assert.Equal(0, health.CurrentHealth);
     }
 
     [Fact]
     public void Job17_ScoreDrains150ASecondWhilePlaying_PenaltiesTaken_NeverBelowZero()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.Run("wait 1");
         Assert.Equal(0, ScoreManager.I.StartingScore);
         Play.StartLevel(3);
@@ -104,7 +99,7 @@ public class PlayerTests
     [Fact]
     public void Job18_TheTimerCountsDownAsMinutesAndSeconds_TimeUpFails_UntimedHidesIt()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(1);
         Play.Run("wait 1");
         Assert.Equal("01 28", Play.On<UILabel>("HUD/TimerLabel").text);
@@ -120,7 +115,7 @@ public class PlayerTests
     [Fact]
     public void Job19_MoneyFuelAndCarPickUps()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         Play.Run("enter Jeep(Clone)/Body Coin");
         Assert.Equal(5250, Currency.CurrentMoney);

@@ -8,7 +8,7 @@ public class ServicesTests
     [Fact]
     public void Job23_DeleteShowsTheConsole_ItsCommandsRun_OthersAreUnknown_OneEvery02Seconds()
     {
-        Play.ToSetUp();
+        Play.ToSetUp(true);
         Play.StartLevel(3);
         var console = Play.On<DebugConsole>("DebugConsole");
         var fuel = PlayerController.I.GetComponent<Fuel>();
@@ -87,7 +87,7 @@ public class ServicesTests
             Assert.Equal((index + 1) % 3, promo.CurrentAdvertIndex);
         }
         Assert.Contains("OpenURL: " + promo.CurrentAdvert.UrlLink, Play.Run("click CrossPromo CrossPromo.ClickedCrossPromoLink"));
-        Play.StartLevel(3);
+        Play.StartLevel(0);
         int shown = promo.CurrentAdvertIndex;
         Play.Run("wait 12");
         Assert.Equal(shown, promo.CurrentAdvertIndex);

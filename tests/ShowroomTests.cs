@@ -123,8 +123,11 @@ public class ShowroomTests
         Play.Run("click VehiclePanel P_VehicleSelection.StartGame", "wait 0.1");
         Assert.Equal("SetUp", Host.Scene);
         ToShowroom();
-        Play.Run("click VehicleSelection VehicleSelection.MainMenu", "wait 0.1");
+        string back = Play.Run("click VehicleSelection VehicleSelection.MainMenu", "wait 0.1", "click MainMenuManager MainMenuManager.StartGame", "wait 2",
+            "click VehiclePanel P_VehicleSelection.Home", "wait 0.1");
         Assert.Equal("MainMenu", Host.Scene);
+        Assert.DoesNotContain("Exception", back);
+        Assert.Single(Object.FindObjectsOfType<Event_tracer>());
     }
 
     [Fact]
@@ -164,7 +167,7 @@ public class ShowroomTests
     {
         ToShowroom();
         var stats = Play.On<Vehiclestats>("VehicleStats");
-        Assert.Equal(0.3f, Play.On<UISlider>("UIRoot/HUD/Centre/Brakes").value, 3);
+        Assert.Contains("[HUD] alpha 1\n  Speed: 0.4\n  Brakes: 0.3", Play.Run("show").Replace("\r", ""));
         Assert.Equal("Cost $3000", Play.On<UILabel>("UIRoot/HUD/Centre/CostLabel").text);
         Assert.True(Play.On<UISprite>("UIRoot/HUD/Centre/LockedSprite").enabled);
         Assert.True(Play.On<BoxCollider>("UIRoot/HUD/Centre/Buy").enabled);
