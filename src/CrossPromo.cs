@@ -33,10 +33,17 @@ public class CrossPromo : MonoBehaviour
 		// Textures start hidden until an advert image has loaded.
 		UpdateNguiAdvert (null);
 		
+#if UNITY_IOS
+		var www = new WWW(Url_IOS);
+#elif UNITY_WEBGL || UNITY_WEBPLAYER
+		var www = new WWW(Url_Web);
+#else
 		var www = new WWW(Url_Android);
+#endif
 		yield return www;
 
 		this.Adverts = new JsonSerializerWrapper().DeserializeFromString<Advert[]>(www.text);
+		if (Adverts == null || Adverts.Length == 0) yield break;
     
 		// A random starting advert spreads impressions across the list.
 		CurrentAdvertIndex = UnityEngine.Random.Range(0,Adverts.Length);

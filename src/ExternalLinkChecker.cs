@@ -56,9 +56,12 @@ using System.Collections.Generic;
 		    }
 		
 
-		    // Empty text is only logged; deserialization still runs and may leave Settings null.
+		    // Empty text is logged and leaves Settings as it was.
 		    if (string.IsNullOrEmpty(data.text))
+		    {
 			    Debug.LogError("The data is null or empty");
+			    yield break;
+		    }
 
 		    try
 		    {

@@ -31,7 +31,7 @@ public class FuryArmyRoadMadness : MonoBehaviour
 
 	public void CheckAngle ()
 	{
-		var _Angle = Vector3.Angle (targetDir.eulerAngles, Turret.transform.forward);
+		var _Angle = Vector3.Angle (targetDir * Vector3.forward, Turret.transform.forward);
 
 		Debug.Log (_Angle);
 

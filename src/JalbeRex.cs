@@ -34,8 +34,8 @@ public class JalbeRex : ALRORIOSingleton<JalbeRex>
     {
         
         Analytics.gua.sendEventHit("Level", "Complete", null, -1);
-        // Spawns an object named with a "(Clone)" suffix, which Find("housead") would not match.
-        Instantiate(Resources.Load("housead"));
+        // The copy is named "housead", the name that LevelStarted and GameplayStarted find it by.
+        Instantiate(Resources.Load("housead")).name = "housead";
 
         // Shows the AppLovin ad if one is preloaded. Otherwise AdMob is started and only loads an
         // ad; this call does not show it.
@@ -53,7 +53,7 @@ public class JalbeRex : ALRORIOSingleton<JalbeRex>
     public void LevelFailed()
     {
         Analytics.gua.sendEventHit("Level", "Failed", null, -1);
-        Instantiate(Resources.Load("housead"));
+        Instantiate(Resources.Load("housead")).name = "housead";
         if (AppLovin.HasPreloadedInterstitial())
         {
             AppLovin.ShowInterstitial();
@@ -69,7 +69,7 @@ public class JalbeRex : ALRORIOSingleton<JalbeRex>
     {
         
         Analytics.gua.sendEventHit("Game", "Complete", null, -1);
-        Instantiate(Resources.Load("housead"));
+        Instantiate(Resources.Load("housead")).name = "housead";
         if (AppLovin.HasPreloadedInterstitial())
         {
             AppLovin.ShowInterstitial();

@@ -45,7 +45,7 @@ public class JsonWwwDownloader
 	public class JsonWwwException : Exception 
 	{
 		public JsonWwwException(string message = "") : base(message) {}
-		public JsonWwwException(string message, Exception inner) : base (string.Empty, inner) { }
+		public JsonWwwException(string message, Exception inner) : base (message, inner) { }
 	}
 
 }

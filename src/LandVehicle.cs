@@ -12,13 +12,12 @@ public class LandVehicle : BaseVehicle, IBuyable, IGeneralCarUpgradeable, IUpgra
     /// </summary>
     public bool UpgradeSpeed(int amount) 
     {
-        // The cap is checked before adding, so a large amount can go past the max. With speed 9,
-        // max 10 and amount 5, the result is 14.
+        // The sum is held at the cap. With speed 9, max 10 and amount 5, the result is 10.
         if (Speed >= _maxSpeed)
         {
             return false;
         }
-        _speed += amount;
+        _speed = Mathf.Min(_speed + amount, _maxSpeed);
         return true;
     }
 
@@ -31,7 +30,7 @@ public class LandVehicle : BaseVehicle, IBuyable, IGeneralCarUpgradeable, IUpgra
         {
             return false;
         }
-        _brakes += amount;
+        _brakes = Mathf.Min(_brakes + amount, _maxBrakes);
         return true;
     }
     /// <summary> 
@@ -43,7 +42,7 @@ public class LandVehicle : BaseVehicle, IBuyable, IGeneralCarUpgradeable, IUpgra
         {
             return false;
         }
-        _handling += amount;
+        _handling = Mathf.Min(_handling + amount, _maxHandling);
         return true;
     }
     #endregion

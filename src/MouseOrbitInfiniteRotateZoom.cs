@@ -48,7 +48,7 @@ public class MouseOrbitInfiniteRotateZoom : MonoBehaviour {
 		}
 		
 		// Scroll mouse wheel to zoom in-out.
-		else if (Input.GetAxis ("Mouse ScrollWheel") != 0) {
+		else if (target && Input.GetAxis ("Mouse ScrollWheel") != 0) {
 		// Zoom moves the camera along its forward axis, keeping it facing the target.
 		distance = Vector3.Distance (transform.position, target.position);
 		// Example: distance 5, scroll 0.1, speed 10 gives 4, then clamped to 1..20.

@@ -142,12 +142,12 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
                 else
                 {
                     // With the 175 threshold the first clause needs an angle below 175 and above
-                    // 175, so it never holds. Only the 180-degree test decides, which with 175
-                    // accepts any angle above 5.
+                    // 175, so it never holds. The second decides: the car must face the spot's
+                    // back, within 5 degrees of 180.
                     if (_distance < _distThreshold && (( (_angle < _angleThreshold)
                             && (_angle > 175) )
 
-                            || Mathf.Abs(_angle - 180) < _angleThreshold) &&
+                            || _angle > _angleThreshold) &&
                             (PlayerController.I.GetComponent<Rigidbody>().velocity.magnitude < 1))
                     {
                         ObjectiveComplete();

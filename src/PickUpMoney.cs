@@ -25,9 +25,8 @@ public class PickUpMoney : MonoBehaviour, ICollectable
 		// The money is shown on both the HUD label and the level-select label.
 		Currency.AddMoney(PickUpValue, ALRORIOSingleton<P_HUD>.I.MoneyLabel, P_LevelSelection.I.MoneyLabel);
 		DisableObject();
-        // Moves the coin back to the origin after the +2 lift so it does not creep upward when
-        // reused.
-        transform.position = Vector3.zero;
+        // Moves the coin back down by the +2 lift so it does not creep upward when reused.
+        transform.position -= new Vector3(0, 2, 0);
 		GetComponent<KGFMapIcon>().SetVisibility(false);
     }
 

@@ -11,9 +11,8 @@ public static class Searcher
         // Returns every collider whose volume overlaps the sphere.
         var c = Physics.OverlapSphere(explosionPoint, radius);
 
-        // Keeps only colliders that are themselves of type T, not colliders that merely carry a T
-        // component.
-        var allvictims = c.WhereCast<Collider, T>();
+        // Takes the T that each collider's object carries, leaving out objects without one.
+        var allvictims = c.Select(col => col.GetComponent<T>()).Where(t => t != null);
         var victims = allvictims.ToArray();
         return victims;
     }
@@ -44,9 +43,9 @@ public static class Searcher
             // The ray runs from the explosion toward the centre of the collider's bounds.
             ray.direction = (c[i].bounds.center - explosionPoint);
             Debug.DrawRay(ray.origin, ray.direction, Color.red);
-            // Any hit at all keeps the candidate, even if the hit is a different collider standing
-            // in between.
-            if (Physics.Raycast(ray, out hit))
+            // The candidate is kept only when the ray, within maxDistance, meets it first and not a
+            // collider standing in between.
+            if (Physics.Raycast(ray, out hit, maxDistance) && hit.collider == c[i])
             {
                 // The index advances only on a kept item, because RemoveAt shifts the next item
                 // into slot i.
@@ -58,9 +57,8 @@ public static class Searcher
             }
         }
 
-        // A list of colliders cast to a MonoBehaviour type T only keeps items that are both, so
-        // this result can be empty.
-        var d = c.WhereCast<Collider, T>();
+        // Each kept collider's object carries a T, found by the sphere search above.
+        var d = c.Select(col => col.GetComponent<T>());
         var victims = d.ToArray();
         return victims;
     }

@@ -113,7 +113,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Parking_NormalNeedsDistanceAngleAndSpeed_ReverseAcceptsAnyAngleAboveFive()
+    public void Parking_NormalNeedsDistanceAngleAndSpeed_ReverseNeedsTheCarBackedIn()
     {
         Play.ToSetUp();
         Play.StartLevel(0);
@@ -132,9 +132,12 @@ public class LevelTests
         parking.Reset();
         parking.CurrentParkingRequired = ParkingManager.ParkingType.Reverse;
         parking.SwitchParkingRequired();
-        Play.Run("move Jeep(Clone) 0 0 40 3", "stay EndOfLevel Jeep(Clone)/Body");
-        Assert.False(parking.IsParked);
-        Play.Run("move Jeep(Clone) 0 0 40 90", "stay EndOfLevel Jeep(Clone)/Body");
+        foreach (var miss in new[] { "move Jeep(Clone) 0 0 40 3", "move Jeep(Clone) 0 0 40 90" })
+        {
+            Play.Run(miss, "stay EndOfLevel Jeep(Clone)/Body");
+            Assert.False(parking.IsParked, miss);
+        }
+        Play.Run("move Jeep(Clone) 0 0 40 178", "stay EndOfLevel Jeep(Clone)/Body");
         Assert.True(parking.IsParked);
     }
 
@@ -180,11 +183,12 @@ public class LevelTests
         Assert.Equal(score.ToString(), Play.Run("prefs ScoreForLevel 0").Trim());
         Assert.Contains("Analytics: Level Complete -1", done);
         Assert.Contains("AdMob: interstitial requested", done);
-        Assert.NotNull(Host.Find("housead(Clone)"));
+        Assert.NotNull(Host.Find("housead"));
 
         AppLovin.PreloadInterstitial();
         Play.Run("click Success P_SuccessScreen.Continue", "click LevelSelection P_LevelSelection.UnlockAndSaveAllLevels");
         Play.StartLevel(5);
+        Assert.Null(Host.Find("housead"));
         string last = Play.Run("move Jeep(Clone) 0 0 40", "enter EndOfLevel Jeep(Clone)/Body", "wait 1");
         Assert.Contains("Analytics: Game Complete -1", last);
         Assert.Contains("AppLovin: interstitial shown", last);

@@ -124,6 +124,7 @@ public class PlayerTests
         Assert.Equal("5250", Play.On<UILabel>("LevelSelection/Money").text);
         Assert.Equal(new Vector3(5, 2, 10), Host.Find("MoneyPopUp(Clone)").transform.position);
         Assert.False(Host.Find("Coin").activeSelf);
+        Assert.Equal(new Vector3(5, 0, 10), Host.Find("Coin").transform.position);
         Assert.False(Play.On<KGFMapIcon>("Coin").IsVisible);
         Body.GetComponent<Fuel>().RemainingFuel = 10;
         Play.Run("enter Jeep(Clone)/Body FuelCan");

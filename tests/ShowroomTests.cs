@@ -93,7 +93,7 @@ public class ShowroomTests
         Assert.Equal("60", Play.Run("prefs Jeep(Clone)speed").Trim());
         Assert.Equal("4000", Play.Run("prefs MoneyAvailable").Trim());
         Play.Run("click VehiclePanel P_VehicleSelection.UpgradeBrakes 30", "click VehiclePanel P_VehicleSelection.UpgradeBrakes 1");
-        Assert.Equal("70", Play.Run("prefs Jeep(Clone)brakes").Trim());
+        Assert.Equal("60", Play.Run("prefs Jeep(Clone)brakes").Trim());
         Play.Run("click VehiclePanel P_VehicleSelection.UpgradeHandling 5");
         Assert.Equal("45", Play.Run("prefs Jeep(Clone)handling").Trim());
         Assert.Equal("3000", Play.Run("prefs MoneyAvailable").Trim());

@@ -57,6 +57,8 @@ public class WorldTests
         Assert.False(Host.Find("RoadBlock").activeSelf);
         Assert.True(Host.Find("EndOfLevel").activeSelf);
         Assert.True(Vector3.Distance(Vector3.right, Host.Find("Tank/Turret").transform.forward) < 0.05f);
+        Play.Run("click Tank FuryArmyRoadMadness.CheckAngle");
+        Assert.False(Play.On<FuryArmyRoadMadness>("Tank").GotTarget);
         Play.Run("key Q");
         var joint = Play.On<ConfigurableJoint>("Trailer(Clone)");
         Assert.Same(Play.On<Rigidbody>("Jeep(Clone)"), joint.connectedBody);
@@ -70,7 +72,11 @@ public class WorldTests
         Play.ToSetUp();
         var coin = Host.Find("Coin");
         var body = PlayerController.I.transform;
-        Assert.Contains(coin.GetComponent<BoxCollider>(), Searcher.FindAllTInsideSphere<BoxCollider>(new Vector3(5, 0, 11), 1, 0));
+        Assert.Equal(new[] { coin.GetComponent<PickUpMoney>() }, Searcher.FindAllTInsideSphere<PickUpMoney>(new Vector3(5, 0, 11), 1, 0));
+        Assert.Equal(new[] { coin.GetComponent<PickUpMoney>() }, Searcher.FindExplosionVictims<PickUpMoney>(new Vector3(5, 0, 7), 4, 10));
+        Assert.Empty(Searcher.FindExplosionVictims<PickUpMoney>(new Vector3(5, 0, 7), 4, 1));
+        Play.Run("move Cone 5 0 8.5");
+        Assert.Empty(Searcher.FindExplosionVictims<PickUpMoney>(new Vector3(5, 0, 7), 4, 10));
         Assert.Equal(new[] { coin.GetComponent<BoxCollider>() }, Searcher.FindAllTInsideSphereAsU<PickUpMoney, BoxCollider>(new Vector3(0, 0, 10), 8, 0));
         Assert.True(Searcher.GetClosestItemOfType(Physics.OverlapSphere(new Vector3(0, 0, 10), 8), new Vector3(4, 0, 10), out KGFMapIcon icon));
         Assert.Equal("Coin", icon.name);

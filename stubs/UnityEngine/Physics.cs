@@ -49,8 +49,8 @@ namespace UnityEngine
             return (nearest - position).sqrMagnitude <= radius * radius;
         }).ToArray();
 
-        /// <summary>The nearest enabled collider box that the ray meets.</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        /// <summary>The nearest enabled collider box that the ray meets within maxDistance.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
             float best = float.PositiveInfinity;
@@ -71,7 +71,7 @@ namespace UnityEngine
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
-                if (near <= far && near < best)
+                if (near <= far && near < best && near <= maxDistance)
                 {
                     best = near;
                     hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
