@@ -56,7 +56,7 @@ public class CrossPromo : MonoBehaviour
 		while (true) 
 		{
 			// Rotation pauses, checking every 10 seconds, while the HUD panel is visible.
-			while(GuiALRORIO<P_HUD>.PT.IsVisible)
+			while(P_HUD.PT.IsVisible)
 				yield return new WaitForSeconds(10f);
 
 			NextAdvert.DownloadAdImage (this,

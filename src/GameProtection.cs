@@ -41,7 +41,7 @@ public class GameProtection : ALRORIOSingleton<GameProtection>
 
 	public void ShowMessageWindow()
 	{
-		ALRORIOSingleton<P_HUD>.I.ToggleMiniMap (false);
-		PanelTween.ShowGuis (GuiALRORIO<P_SiteBlockedWindow>.PT);
+		P_HUD.I.ToggleMiniMap (false);
+		PanelTween.ShowGuis (P_SiteBlockedWindow.PT);
 	}
 }

@@ -17,7 +17,7 @@ public class MainMenuManager : MonoBehaviour
 	}
 	public void StartGame ()
 	{
-			ALRORIOSingleton<JalbeRex>.I.GameplayStarted ();
+			JalbeRex.I.GameplayStarted ();
 			StartCoroutine (LoadingScreen ());
 
 	}

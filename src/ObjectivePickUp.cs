@@ -28,7 +28,7 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 				CountPickups ();
 				ResetPickUp ();
 				// Toggled here at setup and again when the last item is collected.
-				ALRORIOSingleton<ParkingManager>.I.ToggleParkingSpot ();
+				ParkingManager.I.ToggleParkingSpot ();
 		}
 	
 		public void CountPickups ()
@@ -75,7 +75,7 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 		{
 				pickUpTime = 3f;
 				isPickingUpItem = false;
-				ALRORIOSingleton<P_HUD>.I.ParkingMessage.enabled = false;
+				P_HUD.I.ParkingMessage.enabled = false;
 		}
 		
 		public void Update ()
@@ -86,10 +86,10 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 						int timeLeft = Mathf.RoundToInt (pickUpTime);
 				
 						//Time Left
-						if (!ALRORIOSingleton<P_HUD>.I.ParkingMessage.enabled) {
-								ALRORIOSingleton<P_HUD>.I.ParkingMessage.enabled = true;
+						if (!P_HUD.I.ParkingMessage.enabled) {
+								P_HUD.I.ParkingMessage.enabled = true;
 						}
-						ALRORIOSingleton<P_HUD>.I.ParkingMessage.text = "Picking up " + timeLeft;
+						P_HUD.I.ParkingMessage.text = "Picking up " + timeLeft;
 						// After three seconds inside a trigger, the current item is collected and
 						// the countdown restarts.
 						if (pickUpTime <= 0) { 
@@ -120,7 +120,7 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 	
 		public void ObjectiveComplete ()
 		{
-				ALRORIOSingleton<ParkingManager>.I.ToggleParkingSpot ();
+				ParkingManager.I.ToggleParkingSpot ();
 		}
 		public void AfterObjectiveIsComplete ()
 		{

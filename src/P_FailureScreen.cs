@@ -15,7 +15,7 @@ public class P_FailureScreen : GuiALRORIO<P_FailureScreen> {
 		
 		public void LevelSelection (){
 			
-				PanelTween.ShowGuis(new PanelTween[]{GuiALRORIO<P_LevelSelection>.PT});
+				PanelTween.ShowGuis(P_LevelSelection.PT);
 
 		}
 		

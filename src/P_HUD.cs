@@ -76,9 +76,9 @@ public class P_HUD : GuiALRORIO<P_HUD>
 	/// </summary>
 	public void HudMenu ()
 	{
-			PanelTween.ShowGuis (new PanelTween[]{GuiALRORIO<P_Menu>.PT});
+			PanelTween.ShowGuis (P_Menu.PT);
 			ToggleMiniMap (false);
-			ALRORIOSingleton<PlayerController>.I.ToggleUserInput (false);
+			PlayerController.I.ToggleUserInput (false);
 	}
 	
 	public void Update ()
@@ -89,7 +89,7 @@ public class P_HUD : GuiALRORIO<P_HUD>
 			if(FuelInUpdate){
 			
 			// Assumes a fuel scale of 100 against the slider's 0 to 1 range.
-			UpdateFuelSlider(ALRORIOSingleton <PlayerController>.I.GetComponent<Fuel>().RemainingFuel/100);
+			UpdateFuelSlider(PlayerController.I.GetComponent<Fuel>().RemainingFuel/100);
 		}
 	}
 }

@@ -36,7 +36,7 @@ public class P_LevelSelection : GuiALRORIO<P_LevelSelection>
 		public void Start ()
 		{
 			
-				ALRORIOSingleton<P_LoadingScreen>.I.Shutter.GetComponent<TweenPosition> ().PlayForward ();
+				P_LoadingScreen.I.Shutter.GetComponent<TweenPosition> ().PlayForward ();
 				Currency.CheckInitialCurrency ();
 			
 				if (Speakers [0] != null) {
@@ -99,7 +99,7 @@ public class P_LevelSelection : GuiALRORIO<P_LevelSelection>
 				// saved one.
 				UnlockLevel (CurrentActiveLevel + 1);
 			
-				int score = (int)ALRORIOSingleton<ScoreManager>.I.PlayerScore;
+				int score = (int)ScoreManager.I.PlayerScore;
 			
 				// Example: saved 1200 and new 900 keeps 1200; an unsaved level reads 0, so any
 				// positive score is saved.
@@ -170,7 +170,7 @@ public class P_LevelSelection : GuiALRORIO<P_LevelSelection>
 				CurrentActiveLevel = LevelNumber;
 				// The shutter tween reverses, then after two seconds plays forward again and the
 				// level is built.
-				ALRORIOSingleton<P_LoadingScreen>.I.Shutter.GetComponent<TweenPosition> ().PlayReverse ();
+				P_LoadingScreen.I.Shutter.GetComponent<TweenPosition> ().PlayReverse ();
 				StartCoroutine (CR_ShowLoadingScreen ());
 		}
 	
@@ -178,10 +178,10 @@ public class P_LevelSelection : GuiALRORIO<P_LevelSelection>
 		{
 			
 				yield return new WaitForSeconds (2f);
-				ALRORIOSingleton<P_LoadingScreen>.I.Shutter.GetComponent<TweenPosition> ().PlayForward ();
+				P_LoadingScreen.I.Shutter.GetComponent<TweenPosition> ().PlayForward ();
 				yield return new WaitForSeconds (0.1f);
 				LevelCreatorTool.I.CreateNewLevel (LevelManager.I.CurrentLevelSettings);
-				ALRORIOSingleton<GameManager>.I.LevelStarted ();
+				GameManager.I.LevelStarted ();
 		
 		}
 	

@@ -70,7 +70,7 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
     /// </summary>
     public void ToggleParkingSpot()
     {
-        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Parking
+        if (GameManager.I.SelectedGameMode == GameManager.GameMode.Parking
             && ParkingSpot)
         {
             if (PlayerController.I.GetComponent<ObjectivePickUp>().NumberOfPickUps <= 0)
@@ -92,7 +92,7 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
 
     public void ToggleParkingSpot(bool value)
     {
-        if (ALRORIOSingleton<GameManager>.I.SelectedGameMode == GameManager.GameMode.Parking
+        if (GameManager.I.SelectedGameMode == GameManager.GameMode.Parking
             && ParkingSpot)
         {
 
@@ -187,7 +187,7 @@ public class ParkingManager : ALRORIOSingleton<ParkingManager>, IObjective
         // set variables
         ToggleParked();
         Debug.Log("We PArked so set the score");
-         ALRORIOSingleton<GameManager>.I.LevelCompleted();
+         GameManager.I.LevelCompleted();
 
     }
 

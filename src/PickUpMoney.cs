@@ -23,7 +23,7 @@ public class PickUpMoney : MonoBehaviour, ICollectable
 
 		go.transform.rotation = PlayerController.I.transform.rotation;
 		// The money is shown on both the HUD label and the level-select label.
-		Currency.AddMoney(PickUpValue, ALRORIOSingleton<P_HUD>.I.MoneyLabel, P_LevelSelection.I.MoneyLabel);
+		Currency.AddMoney(PickUpValue, P_HUD.I.MoneyLabel, P_LevelSelection.I.MoneyLabel);
 		DisableObject();
         // Moves the coin back down by the +2 lift so it does not creep upward when reused.
         transform.position -= new Vector3(0, 2, 0);

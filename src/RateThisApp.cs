@@ -58,7 +58,7 @@ public class RateThisApp : GuiALRORIO<RateThisApp>
     {
         RatingLabel.text = "We're sorry you feel that way \n Please tell us how we can do better";
         // Resets the GameManager's LevelsPlayedConcurrently counter to 0 after a low rating.
-        ALRORIOSingleton<GameManager>.I.LevelsPlayedConcurrently = 0;
+        GameManager.I.LevelsPlayedConcurrently = 0;
     }
 
     public void Redirect()
@@ -74,6 +74,6 @@ public class RateThisApp : GuiALRORIO<RateThisApp>
     public void Continue()
     {
         Time.timeScale = 1;
-        PanelTween.ShowGuis(new PanelTween[] { P_HUD.PT });
+        PanelTween.ShowGuis(P_HUD.PT);
     }
 }

@@ -34,7 +34,7 @@ public class ScoreManager : ALRORIOSingleton<ScoreManager> {
 		// Integer division: a score of 50000 pays 625 money.
 		MoneyEarned = (int)PlayerScore / 80;
 
-		Currency.AddMoney(MoneyEarned, new UILabel[0]);
+		Currency.AddMoney(MoneyEarned);
 
 		P_SuccessScreen.I.UpdateScoreGUI();
 

@@ -36,7 +36,7 @@ public class Timer : ALRORIOSingleton<Timer> {
 					TimerLabel.text = FormattedTime;
 	
 					if (LevelTimer <= 0) {
-							ALRORIOSingleton<GameManager>.I.LevelFailed ();
+							GameManager.I.LevelFailed ();
 	
 		}
 				}			

@@ -21,7 +21,7 @@ public class TrailerTest : MonoBehaviour
 	{
 	
 		var t = (GameObject)Instantiate (trailer, Vector3.zero, Quaternion.identity);
-		t.GetComponent<ConfigurableJoint> ().connectedBody = ALRORIOSingleton<PlayerController>.I.transform.parent.GetComponent<Rigidbody> ();
+		t.GetComponent<ConfigurableJoint> ().connectedBody = PlayerController.I.transform.parent.GetComponent<Rigidbody> ();
 	
 	}
 	

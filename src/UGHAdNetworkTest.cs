@@ -16,9 +16,9 @@ public class UGHAdNetworkTest : MonoBehaviour
 			yield return new WaitForSeconds(RefreshTimeSeconds);
 
 			if(ShowInterstitial)
-				ALRORIOSingleton<UGHAdNetwork>.I.Ads.ShowInterstitial();
+				UGHAdNetwork.I.Ads.ShowInterstitial();
 			else
-				ALRORIOSingleton<UGHAdNetwork>.I.Ads.ToggleBanner(true);
+				UGHAdNetwork.I.Ads.ToggleBanner(true);
 
 
 		}
@@ -26,11 +26,11 @@ public class UGHAdNetworkTest : MonoBehaviour
 	
 	private void LoadPostGameScreen()
 	{
-		ALRORIOSingleton<UGHAdNetwork>.I.Ads.ShowInterstitial();
+		UGHAdNetwork.I.Ads.ShowInterstitial();
 	}
 
 	private void GameOverScreen()
 	{
-		ALRORIOSingleton<UGHAdNetwork>.I.Ads.ShowInterstitial();
+		UGHAdNetwork.I.Ads.ShowInterstitial();
 	}
 }

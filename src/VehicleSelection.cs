@@ -155,15 +155,15 @@ public class VehicleSelection : MonoBehaviour
         if(CurrentVehicle.GetComponent<BaseVehicle>().IsUnlocked)
         {
             SelectVehicle();
-            GuiManager.I.FadeInAShitTone(GuiALRORIO<P_MenuScreen>.PT, ALRORIOSingleton<P_MenuScreen>.I.lastTabClicked);
-            ALRORIOSingleton<P_VehicleSelection>.I.PlayButton.SetState(UIButtonColor.State.Normal, true);
-            ALRORIOSingleton<P_VehicleSelection>.I.PlayButton.GetComponent<BoxCollider>().enabled = true;
+            GuiManager.I.FadeInAShitTone(P_MenuScreen.PT, P_MenuScreen.I.lastTabClicked);
+            P_VehicleSelection.I.PlayButton.SetState(UIButtonColor.State.Normal, true);
+            P_VehicleSelection.I.PlayButton.GetComponent<BoxCollider>().enabled = true;
                 }
         else
         {
             CheckShownPanels();
         }
-        ALRORIOSingleton<P_VehicleSelection>.I.UpdateGUI();
+        P_VehicleSelection.I.UpdateGUI();
 
     }
 
@@ -176,9 +176,9 @@ public class VehicleSelection : MonoBehaviour
     private void CheckShownPanels()
     {
         GuiManager.I.FadeOutAll();
-        GuiManager.I.FadeInAShitTone(GuiALRORIO<P_VehicleSelection>.PT);
-        ALRORIOSingleton<P_VehicleSelection>.I.PlayButton.SetState(UIButtonColor.State.Disabled, true);
-        ALRORIOSingleton<P_VehicleSelection>.I.PlayButton.GetComponent<BoxCollider>().enabled = false;
+        GuiManager.I.FadeInAShitTone(P_VehicleSelection.PT);
+        P_VehicleSelection.I.PlayButton.SetState(UIButtonColor.State.Disabled, true);
+        P_VehicleSelection.I.PlayButton.GetComponent<BoxCollider>().enabled = false;
     }
     void Update()
     {

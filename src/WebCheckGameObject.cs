@@ -81,7 +81,7 @@ public class WebCheckGameObject : MonoBehaviour
 			return;
 		}
 
-		ALRORIOSingleton<JalbeRex>.I.ClickedMoreGames ();
+		JalbeRex.I.ClickedMoreGames ();
 	}
 
 	public void ClickedLogo ()
