@@ -14,12 +14,12 @@ public class DrivingTrafficEffect : MonoBehaviour
     public void Start()
     {
         // Stored in Start, so the start point is wherever the object is on its first frame.
-        StartingPosition = (transform.position);
+        StartingPosition = transform.position;
     }
 
     public void ResetPosition(Vector3 Pos)
     {
-        transform.position = new Vector3(Pos.x, Pos.y, Pos.z);
+        transform.position = Pos;
     }
 
     public void MoveForward()

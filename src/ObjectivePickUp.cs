@@ -101,7 +101,7 @@ public class ObjectivePickUp : ALRORIOSingleton<ObjectivePickUp>, IObjective
 	
 		public void OnTriggerEnter (Collider hit)
 		{
-				if (hit.GetComponent<Collider> ().tag == "ObjectivePickUps") {
+				if (hit.tag == "ObjectivePickUps") {
 						isPickingUpItem = true;
 						CurrentPickUp = hit.gameObject;
             

@@ -7,14 +7,14 @@ public class ParkingSpot : MonoBehaviour
 	{	
 			// Enter and stay both exist; the level's EndOfLevelType picks which one completes the
 			// objective.
-			if (hit.GetComponent<Collider> ().tag == "Player"&& LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelSettings.EndOfLevelTypes.TriggerEnter) {
+			if (hit.tag == "Player"&& LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelSettings.EndOfLevelTypes.TriggerEnter) {
 				ParkingManager.I.SetObjective ();
 				
 		}	}
 	
 	public void OnTriggerStay (Collider hit)
 	{
-			if (hit.GetComponent<Collider> ().tag == "Player" && LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelSettings.EndOfLevelTypes.Parking) {
+			if (hit.tag == "Player" && LevelManager.I.CurrentLevelSettings.EndOfLevelType==LevelSettings.EndOfLevelTypes.Parking) {
 				ParkingManager.I.SetObjective ();
 		}	
 

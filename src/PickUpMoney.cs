@@ -13,12 +13,9 @@ public class PickUpMoney : MonoBehaviour, ICollectable
         {
             PlayPickUpSound();
         }
-		// PickUp here is this object's own transform, so the += below lifts the coin itself by 2
-		// before the label spawns there.
-		GameObject Particle = PickUpLabel;
-		Transform PickUp = transform;
-		PickUp.position += new Vector3(0, 2, 0);
-		GameObject go = (GameObject)Instantiate(Particle, PickUp.position, Quaternion.identity);
+		// The coin is lifted by 2 before the label spawns there.
+		transform.position += new Vector3(0, 2, 0);
+		GameObject go = (GameObject)Instantiate(PickUpLabel, transform.position, Quaternion.identity);
 
 
 		go.transform.rotation = PlayerController.I.transform.rotation;

@@ -148,7 +148,7 @@ public class PlayerHealth : MonoBehaviour
 	/// </summary>
 	public void ExplodePlayer(){
         // Both arrays must be non-empty, or the random index throws.
-        GameObject ExplosionObject = (GameObject)Instantiate(CarExplosions[Random.Range(0, CarExplosions.Length)], transform.position, Quaternion.identity);
+        Instantiate(CarExplosions[Random.Range(0, CarExplosions.Length)], transform.position, Quaternion.identity);
         AudioSource.PlayClipAtPoint(ExploisionSounds[Random.Range(0, ExploisionSounds.Length)], transform.position);
 	}
 

@@ -16,8 +16,7 @@ public static class SaveAndLoadSystem
 	public static int LoadMoney()
     {
 		// Returns 0 when no money has been saved yet.
-		int currentMoney = PlayerPrefs.GetInt("MoneyAvailable");
-		return currentMoney;
+		return PlayerPrefs.GetInt("MoneyAvailable");
 	}
 
 	public static void SaveUnlockedVehicles(string vehicleName, bool vehicleUnlocked)
@@ -27,8 +26,7 @@ public static class SaveAndLoadSystem
 
 	public static bool LoadUnlockedVehicles(string vehicleName)
     {
-		bool vehicle = PlayerPrefs.GetInt(vehicleName) == 1?  true : false;
-		return vehicle;
+		return PlayerPrefs.GetInt(vehicleName) == 1;
 	}
 
 	/// <summary>
@@ -63,7 +61,7 @@ public static class SaveAndLoadSystem
     public static bool GetBool(string name)
     {
         // Reads a missing key as false.
-        return PlayerPrefs.GetInt(name) == 1? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
   
 

@@ -12,18 +12,14 @@ public static class Searcher
         var c = Physics.OverlapSphere(explosionPoint, radius);
 
         // Takes the T that each collider's object carries, leaving out objects without one.
-        var allvictims = c.Select(col => col.GetComponent<T>()).Where(t => t != null);
-        var victims = allvictims.ToArray();
-        return victims;
+        return c.Select(col => col.GetComponent<T>()).Where(t => t != null).ToArray();
     }
     // Uses provided generic type and casts it into a type that the user specifies
     public static U[] FindAllTInsideSphereAsU<T, U>(Vector3 explosionPoint, float radius, float maxDistance) where T : Component where U : Component
     {
         // Keeps colliders whose object has a T, then filters them again down to type U by a direct
         // type check.
-        var c = Physics.OverlapSphere(explosionPoint, radius).Where(col => col.GetComponent<T>() != null).WhereCast<Collider,U>();
-        var victims = c.ToArray();
-        return victims;
+        return Physics.OverlapSphere(explosionPoint, radius).Where(col => col.GetComponent<T>() != null).WhereCast<Collider,U>().ToArray();
     }
 
     /// <summary>
@@ -58,9 +54,7 @@ public static class Searcher
         }
 
         // Each kept collider's object carries a T, found by the sphere search above.
-        var d = c.Select(col => col.GetComponent<T>());
-        var victims = d.ToArray();
-        return victims;
+        return c.Select(col => col.GetComponent<T>()).ToArray();
     }
 
     /// <summary>

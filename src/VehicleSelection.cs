@@ -84,7 +84,7 @@ public class VehicleSelection : MonoBehaviour
 
             // A vehicle counts as unlocked only when the key holding its name is exactly 1; a
             // missing key gives 0, locked.
-            v.GetComponent<BaseVehicle>().IsUnlocked = PlayerPrefs.GetInt(v.name) == 1 ? true : false;
+            v.GetComponent<BaseVehicle>().IsUnlocked = PlayerPrefs.GetInt(v.name) == 1;
         }
     }
 
