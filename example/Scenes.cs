@@ -123,7 +123,7 @@ public static class Scenes
         tabs.UpgradePanel = upgrade.AddComponent<PanelTween>();
         Panel<P_Store>("Store", ui);
 
-        // The objects Vehiclestats finds by path.
+        // The objects VehicleStats finds by path.
         var statsPanel = Obj("HUD", ui);
         statsPanel.AddComponent<UIPanel>();
         var centre = Obj("Centre", statsPanel);
@@ -135,7 +135,7 @@ public static class Scenes
         buy.AddComponent<UISprite>();
         Label("Label", buy, "Buy");
         Obj("SelectVehicle", centre);
-        var stats = Add<Vehiclestats>("VehicleStats");
+        var stats = Add<VehicleStats>("VehicleStats");
         stats.Speed = 40;
         stats.Brakes = 30;
         stats.Handling = 35;

@@ -43,14 +43,14 @@ public class CivilianWayPoint : MonoBehaviour
 		{
 				// Picks the parent of the nearest waypoint marker in the scene; on ties the later
 				// one found wins.
-				List<UGHWayPointVisuals> waypoints = new List<UGHWayPointVisuals> ();
-				waypoints.AddRange (FindObjectsOfType<UGHWayPointVisuals> ()); 
+				List<UGHWayPointVisuals> markers = new List<UGHWayPointVisuals> ();
+				markers.AddRange (FindObjectsOfType<UGHWayPointVisuals> ()); 
 				float closestPath = Mathf.Infinity;
-				for (int i = 0; i < waypoints.Count; i++) {
-						float dist = Vector3.Distance (transform.position, waypoints [i].transform.position);
+				for (int i = 0; i < markers.Count; i++) {
+						float dist = Vector3.Distance (transform.position, markers [i].transform.position);
 						if (dist <= closestPath) {
 								closestPath = dist;
-								parent = waypoints [i].transform.parent;
+								parent = markers [i].transform.parent;
 					
 						}
 				}

@@ -31,11 +31,11 @@ public class FuryArmyRoadMadness : MonoBehaviour
 
 	public void CheckAngle ()
 	{
-		var _Angle = Vector3.Angle (targetDir * Vector3.forward, Turret.transform.forward);
+		var angle = Vector3.Angle (targetDir * Vector3.forward, Turret.transform.forward);
 
-		Debug.Log (_Angle);
+		Debug.Log (angle);
 
-		if (_Angle <= 5) {
+		if (angle <= 5) {
 			GotTarget = false;
 			StartCoroutine (CR_WaitForTurret ());
 		}	
@@ -45,7 +45,7 @@ public class FuryArmyRoadMadness : MonoBehaviour
 	public IEnumerator CR_WaitForTurret ()
 	{
 			// Integer Range excludes 10, so the wait is 5 to 9 seconds.
-			yield return new WaitForSeconds (UnityEngine.Random.Range (5, 10));
+			yield return new WaitForSeconds (Random.Range (5, 10));
 			RandomRotation ();
 	}
 	public void Update ()

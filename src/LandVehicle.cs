@@ -6,7 +6,7 @@ using UnityEngine;
 public class LandVehicle : BaseVehicle, IBuyable, IGeneralCarUpgradeable, IUpgradeSpeed, IUpgradeBrakes, IUpgradeHandling
 {
 
-    #region UPGRADESPEED-O-SHIT
+    #region UPGRADES
     /// <summary> 
     /// Upgrade the speed by the amount specified, will return false if you cannot buy an upgrade, normally if you've reached the cap.
     /// </summary>

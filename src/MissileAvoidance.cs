@@ -103,11 +103,11 @@ public class MissileAvoidance : ALRORIOSingleton<MissileAvoidance>
     /// </summary>
     public void DestroyAllMissiles()
     {
-        foreach (GameObject Masile in LST_Missiles)
+        foreach (GameObject missile in LST_Missiles)
         {
             // Every tracked missile must still exist and have a MissileBomb. A destroyed entry
             // left in the list throws here.
-            Masile.GetComponent<MissileBomb>().DestroyObjects();
+            missile.GetComponent<MissileBomb>().DestroyObjects();
         }
         LST_Missiles.Clear();
     }

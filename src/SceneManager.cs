@@ -17,19 +17,19 @@ public class SceneManager : MonoBehaviour
         {
                 // Loading the scene instantly
             case SceneLoadType.Instant:
-                UnityEngine.Application.LoadLevel(sceneName);                
+                Application.LoadLevel(sceneName);                
                 break;
 
                 // Loading the scene at build index 1
             case SceneLoadType.Async:
                 // The Async option ignores sceneName and always loads the scene at build index 1,
                 // using a blocking load.
-                UnityEngine.Application.LoadLevel(1);                
+                Application.LoadLevel(1);                
                 break;
 
                 // Loading Additive Scenes additive to the current scene
             case SceneLoadType.Additive:
-                UnityEngine.Application.LoadLevelAdditive(sceneName);
+                Application.LoadLevelAdditive(sceneName);
                 break;
         }
     }

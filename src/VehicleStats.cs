@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shows one vehicle's stats on the HUD sliders, cost label and lock state.
 /// </summary>
-public class Vehiclestats : MonoBehaviour {
+public class VehicleStats : MonoBehaviour {
 
     public float Speed;
     public float Brakes;

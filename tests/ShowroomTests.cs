@@ -166,7 +166,7 @@ public class ShowroomTests
     public void Job36_VehicleStatsPanelShowsStatsCostAndLock()
     {
         ToShowroom();
-        var stats = Play.On<Vehiclestats>("VehicleStats");
+        var stats = Play.On<VehicleStats>("VehicleStats");
         Assert.Contains("[HUD] alpha 1\n  Speed: 0.4\n  Brakes: 0.3", Play.Run("show").Replace("\r", ""));
         Assert.Equal("Cost $3000", Play.On<UILabel>("UIRoot/HUD/Centre/CostLabel").text);
         Assert.True(Play.On<UISprite>("UIRoot/HUD/Centre/LockedSprite").enabled);
