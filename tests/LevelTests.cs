@@ -7,7 +7,7 @@ public class LevelTests
     static UIButton Button(int level) => Play.On<UIButton>("Level" + level);
 
     [Fact]
-    public void Job08_AButtonPerLevel_LevelOneOpen_OthersBySaves_BestScoresShown_UnlockAll_DeleteAll()
+    public void AButtonPerLevel_LevelOneOpen_OthersBySaves_BestScoresShown_UnlockAll_DeleteAll()
     {
         Play.ToSetUp();
         Assert.Equal(Enumerable.Range(1, 6).Select(i => i.ToString()), P_LevelSelection.I.Levels.Select(b => b.GetComponentInChildren<UILabel>().text));
@@ -32,7 +32,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job09_StartingALevel_ShutterHudScoreStatsObjectiveMessageInputTimer()
+    public void StartingALevel_ShutterHudScoreStatsObjectiveMessageInputTimer()
     {
         Play.ToSetUp(true);
         var body = Host.Find("Jeep(Clone)/Body");
@@ -68,7 +68,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job10_TheChosenVehicleSpawnsAtTheStart_CameraInputAndMapFollow_KeyIReplacesIt()
+    public void TheChosenVehicleSpawnsAtTheStart_CameraInputAndMapFollow_KeyIReplacesIt()
     {
         Play.Start();
         PlayerPrefs.SetInt("ChosenVehicle", 1);
@@ -92,7 +92,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job11_AParkingLevelEndsWhenTheCarStaysLinedUpInTheSpot_ATriggerEnterLevelOnEntry()
+    public void AParkingLevelEndsWhenTheCarStaysLinedUpInTheSpot_ATriggerEnterLevelOnEntry()
     {
         Play.ToSetUp();
         Play.StartLevel(0);
@@ -142,7 +142,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job12_ThreeSecondsInAnItemsTriggerCollectsIt_TheLastShowsTheEndSpot()
+    public void ThreeSecondsInAnItemsTriggerCollectsIt_TheLastShowsTheEndSpot()
     {
         Play.ToSetUp();
         Play.StartLevel(0);
@@ -166,7 +166,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job13_LevelCompletePaysAndSaves_OpensTheNext_TheLastCompletesTheGame()
+    public void LevelCompletePaysAndSaves_OpensTheNext_TheLastCompletesTheGame()
     {
         Play.ToSetUp();
         Play.StartLevel(0);
@@ -198,7 +198,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job14_TimeUpShowsTheFailureScreen_StopsInputAndMissiles_RetryReplays_OtherButtons()
+    public void TimeUpShowsTheFailureScreen_StopsInputAndMissiles_RetryReplays_OtherButtons()
     {
         Play.ToSetUp(true);
         Play.StartLevel(1);
@@ -224,7 +224,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job20_KeyWStartsAWaveAroundThePlayerSpacedByTheLevel_CompleteDestroysIt()
+    public void KeyWStartsAWaveAroundThePlayerSpacedByTheLevel_CompleteDestroysIt()
     {
         Play.ToSetUp(true);
         Play.StartLevel(3);
@@ -244,7 +244,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job21_MenusPauseAndReturn_ContinueAndBackHistory_PanelsFade()
+    public void MenusPauseAndReturn_ContinueAndBackHistory_PanelsFade()
     {
         Play.ToSetUp(true);
         Play.StartLevel(3);
@@ -276,7 +276,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job22_EightLevelsUnratedPauseOnTheRatingPanel_FiveStarsPayAndOpenTheStore_ContinueResumes()
+    public void EightLevelsUnratedPauseOnTheRatingPanel_FiveStarsPayAndOpenTheStore_ContinueResumes()
     {
         Play.ToSetUp();
         for (int i = 0; i < 7; i++) Play.StartLevel(0);
@@ -318,7 +318,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job25_TheBlacklistIsDownloadedAtStart_LevelSixOnABlockedPageShowsTheBlockedWindow()
+    public void TheBlacklistIsDownloadedAtStart_LevelSixOnABlockedPageShowsTheBlockedWindow()
     {
         Play.ToSetUp(true);
         Assert.Contains("free-games-portal.example", ExternalLinkChecker.Settings.BlockedURLS);

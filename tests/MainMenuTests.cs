@@ -6,7 +6,7 @@ using Xunit;
 public class MainMenuTests
 {
     [Fact]
-    public void Job01_StartShowsTheLoadingScreenThenLoadsTheShowroom_AndLinksOpen()
+    public void StartShowsTheLoadingScreenThenLoadsTheShowroom_AndLinksOpen()
     {
         Play.Start();
         Assert.Contains("OpenURL: http://www.arcade-portal.example/more-games", Play.Run("click MainMenuManager MainMenuManager.MoreGames"));
@@ -21,7 +21,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void Job26_IgnoredDomainsTurnOffMoreGames_OtherLinksOpen()
+    public void IgnoredDomainsTurnOffMoreGames_OtherLinksOpen()
     {
         Play.Start();
         Assert.Contains("utm_source=&utm_medium=g_preloader&utm_campaign=CarParking", Play.Run("click WebCheck WebCheckGameObject.ClickedPreLoader"));
@@ -47,7 +47,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void Job27_SceneLoaderLoadsInstantAsyncAndAdditive()
+    public void SceneLoaderLoadsInstantAsyncAndAdditive()
     {
         Play.Start();
         Assert.Contains("OpenURL: http://www.arcade-portal.example/?utm_source=carparking", Play.Run("click SceneManager SceneManager.ClickedSponsor"));
@@ -66,7 +66,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void Job29_ThePickedNetworkShowsAnInterstitialEveryFewSeconds()
+    public void ThePickedNetworkShowsAnInterstitialEveryFewSeconds()
     {
         Play.Start();
         var ads = UGHAdNetwork.I;

@@ -6,7 +6,7 @@ public class PlayerTests
     static GameObject Body => Host.Find("Jeep(Clone)/Body");
 
     [Fact]
-    public void Job15_FuelBurnsInUse_HudBar_PickUpsRefillUpToTheStart_Infinite_EmptyFails()
+    public void FuelBurnsInUse_HudBar_PickUpsRefillUpToTheStart_Infinite_EmptyFails()
     {
         Play.ToSetUp(true);
         var fuel = Body.GetComponent<Fuel>();
@@ -37,7 +37,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Job16_DamageFromHits_OneSecondCover_DamageAndFireEffects_ExplosionAndFailureAtZero()
+    public void DamageFromHits_OneSecondCover_DamageAndFireEffects_ExplosionAndFailureAtZero()
     {
         Play.ToSetUp(true);
         Play.StartLevel(3);
@@ -81,7 +81,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Job17_ScoreDrains150ASecondWhilePlaying_PenaltiesTaken_NeverBelowZero()
+    public void ScoreDrains150ASecondWhilePlaying_PenaltiesTaken_NeverBelowZero()
     {
         Play.ToSetUp(true);
         Play.Run("wait 1");
@@ -97,7 +97,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Job18_TheTimerCountsDownAsMinutesAndSeconds_TimeUpFails_UntimedHidesIt()
+    public void TheTimerCountsDownAsMinutesAndSeconds_TimeUpFails_UntimedHidesIt()
     {
         Play.ToSetUp(true);
         Play.StartLevel(1);
@@ -113,7 +113,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Job19_MoneyFuelAndCarPickUps()
+    public void MoneyFuelAndCarPickUps()
     {
         Play.ToSetUp(true);
         Play.StartLevel(3);
@@ -136,7 +136,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Job32_ATouchOnTheWheelTurnsItClampedToTheMaximum_ReleasedItReturnsToZero()
+    public void ATouchOnTheWheelTurnsItClampedToTheMaximum_ReleasedItReturnsToZero()
     {
         Play.ToSetUp();
         var wheel = Play.On<WheelRotation>("SteeringWheel");

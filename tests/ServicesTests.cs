@@ -6,7 +6,7 @@ using Xunit;
 public class ServicesTests
 {
     [Fact]
-    public void Job23_DeleteShowsTheConsole_ItsCommandsRun_OthersAreUnknown_OneEvery02Seconds()
+    public void DeleteShowsTheConsole_ItsCommandsRun_OthersAreUnknown_OneEvery02Seconds()
     {
         Play.ToSetUp(true);
         Play.StartLevel(3);
@@ -30,7 +30,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Job24_MoneyAndSaves()
+    public void MoneyAndSaves()
     {
         Play.ToSetUp();
         Assert.Equal(5000, Currency.CurrentMoney);
@@ -72,7 +72,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Job28_AdvertsRotateWhileTheHudIsHidden_ABadImageHidesTheAd_AClickOpensItsLink()
+    public void AdvertsRotateWhileTheHudIsHidden_ABadImageHidesTheAd_AClickOpensItsLink()
     {
         Play.ToSetUp();
         var promo = Play.On<CrossPromo>("CrossPromo");
@@ -94,7 +94,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Job30_DownloadsAndJson_SuccessAndErrorPaths()
+    public void DownloadsAndJson_SuccessAndErrorPaths()
     {
         Play.Start();
         var host = Play.On<MainMenuManager>("MainMenuManager");

@@ -12,7 +12,7 @@ public class ShowroomTests
     static VehicleSelection Selection => Play.On<VehicleSelection>("VehicleSelection");
 
     [Fact]
-    public void Job02_EachVehicleOnceInertAndTurning_StatsAndMoneySavedAndShown()
+    public void EachVehicleOnceInertAndTurning_StatsAndMoneySavedAndShown()
     {
         ToShowroom();
         Assert.Equal(new[] { "Jeep(Clone)", "Sedan(Clone)", "Truck(Clone)" }, Selection.SelectableVehicles.ConvertAll(v => v.name));
@@ -36,7 +36,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job03_NextAndPreviousWrap_UnlockedIsChosen_LockedTurnsPlayOff()
+    public void NextAndPreviousWrap_UnlockedIsChosen_LockedTurnsPlayOff()
     {
         ToShowroom();
         Play.Run("click VehicleSelection VehicleSelection.NextVehicle");
@@ -56,7 +56,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job04_EnoughMoneyBuysAVehicle_TooLittleChangesNothingAndShowsTheNotice()
+    public void EnoughMoneyBuysAVehicle_TooLittleChangesNothingAndShowsTheNotice()
     {
         ToShowroom();
         Play.Run("click VehicleSelection VehicleSelection.NextVehicle");
@@ -79,7 +79,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job05_UpgradeButtonsRiseUntilTheCap_PaidSavedAndShown_NothingWithoutTheMoney()
+    public void UpgradeButtonsRiseUntilTheCap_PaidSavedAndShown_NothingWithoutTheMoney()
     {
         ToShowroom();
         Assert.Same(Play.On<PanelTween>("UIRoot/Upgrade"), P_MenuScreen.I.lastTabClicked);
@@ -108,7 +108,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job06_PlayLeavesOnlyWithAnUnlockedVehicle_HomeMainMenuAndStore()
+    public void PlayLeavesOnlyWithAnUnlockedVehicle_HomeMainMenuAndStore()
     {
         ToShowroom();
         Play.Run("click VehiclePanel P_VehicleSelection.Store", "wait 1");
@@ -131,7 +131,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job07_TheSoundToggleHoldsOnBothScreens()
+    public void TheSoundToggleHoldsOnBothScreens()
     {
         ToShowroom();
         Play.Run("click VehiclePanel P_VehicleSelection.ToggleSpeaker");
@@ -146,7 +146,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job31_RightMouseOrbits_TheWheelZoomsWithinOneToTwenty()
+    public void RightMouseOrbits_TheWheelZoomsWithinOneToTwenty()
     {
         ToShowroom();
         var camera = Host.Find("MainCamera").transform;
@@ -163,7 +163,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job36_VehicleStatsPanelShowsStatsCostAndLock()
+    public void VehicleStatsPanelShowsStatsCostAndLock()
     {
         ToShowroom();
         var stats = Play.On<VehicleStats>("VehicleStats");
@@ -182,7 +182,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void Job37_VehicleContainerIsKeptAcrossScenes_OneCopyEach_FirstAtTheStart()
+    public void VehicleContainerIsKeptAcrossScenes_OneCopyEach_FirstAtTheStart()
     {
         ToShowroom();
         var container = Play.On<VehicleContainer>("VehicleContainer");

@@ -5,7 +5,7 @@ using Xunit;
 public class WorldTests
 {
     [Fact]
-    public void Job33_WalkersLoopTheirWaypoints_TrafficLoopsBack_RoadPieceSpawnNode_TaxiFares()
+    public void WalkersLoopTheirWaypoints_TrafficLoopsBack_RoadPieceSpawnNode_TaxiFares()
     {
         Play.ToSetUp();
         var walker = Host.Find("Walker").transform;
@@ -35,7 +35,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job34_Props_LightsRotateRoadObjectsTurretTrailerTraceAndSpot()
+    public void Props_LightsRotateRoadObjectsTurretTrailerTraceAndSpot()
     {
         Assert.Contains("More Games\nGame Started\nGame Ended\nLevel Complete\nLevel Failed", Play.Start());
         Play.ToSetUp();
@@ -67,7 +67,7 @@ public class WorldTests
     class Unit : ALRORIOList<Unit> { }
 
     [Fact]
-    public void Job35_Helpers_SearcherExtensionsRandomTimerListAndTheSingletonGuard()
+    public void Helpers_SearcherExtensionsRandomTimerListAndTheSingletonGuard()
     {
         Play.ToSetUp();
         var coin = Host.Find("Coin");
